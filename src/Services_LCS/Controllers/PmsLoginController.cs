@@ -1,0 +1,290 @@
+using BusinessDTO_LCS;
+using BusinessOperation_LCS.Repository;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Mail;
+using System.Security.Cryptography;
+using System.Threading;
+using System.Web.Http;
+using System.Web.Mvc;
+using System.Text;
+using Utility_LCS;
+using System.Configuration;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+
+namespace Services_LCS.Controllers
+{
+    public class PmsLoginController : ApiController
+    {
+        private PmsLoginMstRepo _IPmsLoginMstRepo;
+
+        public PmsLoginController()
+        {
+
+            _IPmsLoginMstRepo = new PmsLoginMstRepo();
+        }
+
+        public IEnumerable<string> Get()
+        {
+            return new string[] { "value1", "value2" };
+        }
+
+        public HttpResponseMessage GetUserprofile(string id)
+        {
+            DataTable objdata = _IPmsLoginMstRepo.GetProfile(id);
+            return Request.CreateResponse(HttpStatusCode.OK, objdata);
+        }
+
+        public HttpResponseMessage GetOTP(string usernameotp, string usertypecode)
+        {
+            DataSet ls_otpmail = new DataSet();
+            DataSet tam=new DataSet();
+            DataSet lds_otp = new DataSet();
+            string as_EmailID = String.Empty;
+            string as_Mobile = String.Empty;
+            string as_SMSURL = String.Empty;
+
+            string as_SMSUser = String.Empty;
+            string as_SMSPwd = String.Empty;
+            string as_SMSSender = String.Empty;
+            string as_UserNameWeb = String.Empty;
+            string as_Dept = usernameotp;
+
+            DataTable dt_userinfo = _IPmsLoginMstRepo.GetUser(usernameotp, usertypecode);
+
+            //Generate OTP
+
+            const string allowedChars = "1234567890";
+
+            string chars = allowedChars;
+            chars += allowedChars;
+
+            RandomNumberGenerator rnd = RandomNumberGenerator.Create();
+
+            int length = 6;
+
+            string forReturn = string.Empty;
+
+            for (int i = 0; i <= length - 1; i++)
+            {
+                string next = string.Empty;
+
+                while (!(forReturn.IndexOf(next) == -1))
+                {
+                    byte[] randomBytes = new byte[4];
+                    rnd.GetBytes(randomBytes);
+                    int index = (int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)chars.Length);
+                    next = chars.ToCharArray()[index].ToString();
+                }
+
+                forReturn += next;
+            }
+            rnd.Dispose();
+            
+            string otp=forReturn;
+            string userinfo = Convert.ToString(dt_userinfo.Rows[0]["iuserId"]);
+            as_Mobile = Convert.ToString(dt_userinfo.Rows[0]["vPhoneNo"]);
+            as_EmailID = Convert.ToString(dt_userinfo.Rows[0]["vEmailId"]);
+            string as_DeptName = Convert.ToString(dt_userinfo.Rows[0]["vDeptName"]);
+            as_UserNameWeb = "https://www.vendor.example";
+          
+            //sms
+
+            DataTable smsdetail = new DataTable();
+             smsdetail = _IPmsLoginMstRepo.GetSmsDetails(usernameotp,usertypecode);
+
+             if (dt_userinfo.Rows[0]["isMFASms"].ToString() == "Y")
+             {
+                 if (as_Mobile != "")
+                 {
+                    
+                     string TelemarktingSMS = otp + " Is your OTP. Kindly use this OTP to access SmartR. Please do not share with anyone. Contoso Labs " + as_UserNameWeb;
+
+
+                     if (smsdetail.Rows.Count > 0)
+                     {
+
+                         as_SMSURL = Convert.ToString(smsdetail.Rows[0]["vSMSUrl"]);
+                         as_SMSUser = Convert.ToString(smsdetail.Rows[0]["vSMSUser"]);
+                         as_SMSPwd = Convert.ToString(smsdetail.Rows[0]["vSMSPwd"]);
+                         as_SMSSender = Convert.ToString(smsdetail.Rows[0]["vSMSSender"]);
+                     }
+                     else
+                     {
+
+                     }
+
+                     string mactualMobileNo = as_Mobile;
+                     string mdelivermsg = TelemarktingSMS;
+                     string apicmd = as_SMSURL + "username=" + as_SMSUser + "&pass=" + as_SMSPwd + "&senderid=" + as_SMSSender + "&dest_mobileno=" + mactualMobileNo + "&message=" + TelemarktingSMS + "&response=Y";
+                     try
+                     {
+                         HttpWebRequest httpreq = (HttpWebRequest)WebRequest.Create(apicmd);
+                         HttpWebResponse httpresp = (HttpWebResponse)httpreq.GetResponse();
+                         StreamReader sr = new StreamReader(httpresp.GetResponseStream());
+                         String results = sr.ReadToEnd();
+                         sr.Close();
+                         httpresp.Close();
+                     }
+                     catch
+                     {
+                     }
+                 }
+             }
+             else
+             {
+             }
+            //email
+           
+             if (dt_userinfo.Rows[0]["isMFAEmail"].ToString() == "Y")
+             {
+                 if (as_EmailID != "")
+                 {
+                     string EMAILSTR = string.Empty;
+                     try
+                     {
+                            string SMTPMAILFROM = ConfigurationManager.AppSettings["SMTPMailfrom"];
+                            string SMTPMAILFROMPWD = ConfigurationManager.AppSettings["SMTPMailFromPWD"];
+                            string smtpHost = ConfigurationManager.AppSettings["SmtpClient"];
+                         
+
+
+
+                         SmtpClient smtp = new SmtpClient();
+                         MailMessage message = new MailMessage();
+                         string email = string.Empty;
+
+                         smtp.UseDefaultCredentials = false;
+
+                         smtp.Credentials = new System.Net.NetworkCredential(SMTPMAILFROM, SMTPMAILFROMPWD);
+                         smtp.Port = 587;
+
+                         smtp.EnableSsl = true;
+
+                        smtp.Host = smtpHost;
+
+                         message = new MailMessage();
+                         message.From = new MailAddress(SMTPMAILFROM);
+                         message.To.Add(as_EmailID);
+                         message.Subject = "one time access For Login";
+                         message.IsBodyHtml = true;
+
+                         string EMAILSTR1 = "Dear User<br><br>" +
+                             "We have sent you this email in response to reset your SmartR application password as per below details.<br><br>" +
+                             "<span style=\"width:100%; text-align:center; font-family:Verdana; font-size:12px;margin-left: 270px\">one time access Details</span><br>" +
+                        "--------------------------------------------------------------------------------------------<br>" +
+
+                        "Requested By&ensp;&ensp;&ensp; : " + as_Dept + "<br>" +
+                        "Requested Date &ensp;: " + DateTime.Now + "<br>" +
+                        "OTP &ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp; : <b>" + otp + "</b><br><br>" +
+
+                        "--------------------------------------------------------------------------------------------<br>" +
+                        "Please contact SmartR system administrator if you have not done this request.<br><br><br>" +
+                        "<b>This is an auto generated mail, please do not reply on this email id.<b><br>";
+
+
+                         message.Body = EMAILSTR1;
+
+                         int retryCount = 0;
+                         while (retryCount < 25)
+                         {
+                             try
+                             {
+                                 smtp.Send(message);
+                             }
+                             catch (System.Exception)
+                             {
+                                 Thread.Sleep(5000);
+                                 retryCount++;
+                                 continue;
+                             }
+                             break;
+                         }
+
+                     }
+                     catch (Exception)
+                     {
+                         throw new Exception();
+                     }
+
+                 }
+                 else
+                 {
+                 }
+
+             }
+             else
+             {
+             }
+
+             dt_userinfo = new DataTable();
+
+             lds_otp = _IPmsLoginMstRepo.Insert_Otp(userinfo, otp);
+
+             return Request.CreateResponse(HttpStatusCode.OK, string.Empty); 
+        
+        }
+
+        public HttpResponseMessage GetUserOTPInfo(string id)
+        {
+            DataTable objdata = _IPmsLoginMstRepo.GetUserOTPInfo(id);
+            return Request.CreateResponse(HttpStatusCode.OK, objdata);
+        }
+
+        public HttpResponseMessage GetUserLocation(string id)
+        {
+            DataTable objdata = _IPmsLoginMstRepo.GetUserLocation(id);
+            return Request.CreateResponse(HttpStatusCode.OK, objdata);
+        }
+
+
+        public JsonResult PostLoginAuthentication(LoginDetails objLoginDetails)
+        {
+            DataTable filltype = _IPmsLoginMstRepo.LoginAuthentication(objLoginDetails);
+
+            JsonResult jb = new JsonResult();
+            jb.Data = filltype;
+            return jb;
+        }
+
+        public JsonResult PostLoginAuthentication_2MFA(LoginDetails objLoginDetails)
+        {
+            DataTable filltype = _IPmsLoginMstRepo.LoginAuthentication_2MFA(objLoginDetails);
+
+            JsonResult jb = new JsonResult();
+            jb.Data = filltype;
+            return jb;
+        }
+
+        public DataTable ValidateBlockedData([FromBody]LoginDetails objLoginDetails)
+        {
+            return _IPmsLoginMstRepo.ValidateBlockedData(objLoginDetails);
+        }
+
+        public DataTable AssingLoginFailureDetails([FromBody]LoginDetails objLoginDetails)
+        {
+            return _IPmsLoginMstRepo.AssingLoginFailureDetails(objLoginDetails);
+        }
+        public DataTable save_UserLoginDetails([FromBody]LoginDetails objLoginDetails)
+        {
+            return _IPmsLoginMstRepo.save_UserLoginDetails(objLoginDetails);
+        }
+        public HttpResponseMessage GetADStatus(string vUserName, string vLoginPass)
+        {
+            string retstr;
+
+            retstr = _IPmsLoginMstRepo.GetADStatus(vUserName, vLoginPass);
+            return Request.CreateResponse(HttpStatusCode.OK, retstr);
+
+        }
+
+          
+    }
+
+
+}

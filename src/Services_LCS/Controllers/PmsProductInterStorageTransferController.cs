@@ -1,0 +1,84 @@
+using BusinessDTO_LCS;
+using BusinessOperation_LCS.Repository;
+using System.Data;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using Utility_LCS;
+
+
+namespace Services_LCS.Controllers
+{
+    public class PmsProductInterStorageTransferController : ApiController
+    {
+        private PmsProductInterStorageTransferRepo _IPmsInterStorageTransfer;
+
+        public PmsProductInterStorageTransferController()
+        {
+            _IPmsInterStorageTransfer = new PmsProductInterStorageTransferRepo();
+        }
+
+        public HttpResponseMessage GetFromStorageLocationName()
+        {
+            DataTable getstoragedata = _IPmsInterStorageTransfer.FromStorageLocationRepo();
+            return Request.CreateResponse(HttpStatusCode.OK, getstoragedata);
+        }
+
+        public HttpResponseMessage GetToStorageLocationName(string nStorageTypeId,string vLocationCode)
+        {
+            DataTable getstoragedata = _IPmsInterStorageTransfer.ToStorageLocationRepo(nStorageTypeId, vLocationCode);
+            return Request.CreateResponse(HttpStatusCode.OK, getstoragedata);
+        }
+
+        public HttpResponseMessage GetProductName(string id)
+        {
+            DataTable getproductname = _IPmsInterStorageTransfer.GetProductNameRepoMaster(id);
+            return Request.CreateResponse(HttpStatusCode.OK, getproductname);
+        }
+
+        public HttpResponseMessage GetBatchLotNo(string id,string projectno)
+        {
+            DataTable getbatchlotno = _IPmsInterStorageTransfer.GetBatchLotNoRepoMaster(id, projectno);
+            return Request.CreateResponse(HttpStatusCode.OK, getbatchlotno);
+        }
+
+
+        public HttpResponseMessage GetToolTipData(string id)
+        {
+            DataTable gettooltipdata = _IPmsInterStorageTransfer.GetTooltipDataRepoMaster(id);
+            return Request.CreateResponse(HttpStatusCode.OK, gettooltipdata);
+        }
+
+        public HttpResponseMessage ProductInterStorageTransferData([FromBody] ProjectDetailDTO ProjectDetailDTO)
+        {
+            DataTable getproductdata = _IPmsInterStorageTransfer.GetProductInterStorageTransferDataRepoMaster(ProjectDetailDTO);
+            return Request.CreateResponse(HttpStatusCode.OK, getproductdata);
+        }
+
+
+        public HttpResponseMessage ProductInterStorageTransferPrint([FromBody] PrintDTO PrintDTO)
+        {
+            DataTable getproductdata = _IPmsInterStorageTransfer.PrintProductInterStorageTransferDataRepoMaster(PrintDTO);
+            return Request.CreateResponse(HttpStatusCode.OK, getproductdata);
+        }
+
+        public string CheckIsQAReviewDone([FromBody] PmsStudyProductReceiptDTO objPmsStudyProductReceipt)
+        {
+
+            string resultProductReceipt = _IPmsInterStorageTransfer.CheckIsQAReviewDone(objPmsStudyProductReceipt);
+            return resultProductReceipt;
+        }
+
+        public string UnitDetail([FromBody] PmsStudyProductReceiptDTO objProductreceipt)
+        {
+            var resout = _IPmsInterStorageTransfer.GetUnitDetailRepo(objProductreceipt);
+            return resout;
+        }
+
+        public string CheckAvailableStock([FromBody] PmsStudyProductReceiptDTO objProductreceipt)
+        {
+            string resultstock = _IPmsInterStorageTransfer.CheckAvailableStock(objProductreceipt);
+            return resultstock;
+        }
+    }
+}

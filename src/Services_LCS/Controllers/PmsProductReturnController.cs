@@ -1,0 +1,58 @@
+using BusinessDTO_LCS;
+using BusinessOperation_LCS.Repository;
+using System.Web.Http;
+using Utility_LCS;
+
+namespace Services_LCS.Controllers
+{
+    public class PmsProductReturnController : ApiController
+    {
+        private PmsProductReturnMasterRepo _IpmsProductReceipt;
+
+        public PmsProductReturnController()
+        {
+            _IpmsProductReceipt = new PmsProductReturnMasterRepo();
+
+        }
+
+        public string InsertPmsProductReturnDtlQA([FromBody] ProductReceiptSelectioNData ProductReceiptSelectioNData)
+        {
+
+            string sessionpass = ProductReceiptSelectioNData.sessionPass;
+            string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
+            ProductReceiptSelectioNData.cIsQAReview = "Y";
+
+            ProductReceiptSelectioNData.DataopMode = System.Convert.ToInt32(Utilities.DataObjOpenSaveModeEnum.Add);
+            if (sessionpass.ToString() == encrypt_string.ToString())
+            {
+                string resultProductReceipt = _IpmsProductReceipt.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
+
+                return resultProductReceipt;
+            }
+            else
+            {
+                return "error";
+            }
+        }
+
+        public string InsertPmsProductReturnDtlQARejected([FromBody] ProductReceiptSelectioNData ProductReceiptSelectioNData)
+        {
+
+        ProductReceiptSelectioNData.DataopMode = System.Convert.ToInt32(Utilities.DataObjOpenSaveModeEnum.Edit);
+
+            string sessionpass = ProductReceiptSelectioNData.sessionPass;
+            string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
+            if (sessionpass.ToString() == encrypt_string.ToString())
+            {
+                string resultProductReceipt = _IpmsProductReceipt.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
+
+                return resultProductReceipt;
+            }
+            else
+            {
+                return "error";
+            }
+        }
+
+    }
+}

@@ -1,0 +1,47 @@
+using BusinessDTO_LCS;
+using BusinessOperation_LCS.Repository;
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace Services_LCS.Controllers
+{
+    public class PmsSiteMasterController : ApiController
+    {
+
+        PmsSiteMasterRepo _ObjPmsStudyMasterRepo = new PmsSiteMasterRepo();
+
+        [HttpPost]
+        public string save_SiteMaster(PmsSiteMasterDTO ObjPmsSiteMasterDTO)
+        {
+            string ObjPmsStudyMaster = _ObjPmsStudyMasterRepo.save_SiteMaster(ObjPmsSiteMasterDTO);
+            if (ObjPmsStudyMaster == null)
+            {
+                throw new HttpResponseException(HttpStatusCode.NotFound);
+            }
+            return ObjPmsStudyMaster;
+        }
+
+        [HttpGet]
+        public int GetSiteChildCount(int id)
+        {
+            int ObjPmsUserMasterRepo = _ObjPmsStudyMasterRepo.GetSiteChildCount(id);
+            return ObjPmsUserMasterRepo;
+        }
+
+        [HttpPost]
+        public string UserActivity(PmsGet_UserActivity ObjGet_UserActivity)
+        {
+            string UserActivity = _ObjPmsStudyMasterRepo.Get_UserActivity(ObjGet_UserActivity);
+            return UserActivity;
+        }
+
+        [HttpPost]
+        public String SaveUserActivity(PmsSave_UserActivity ObjPmsSave_UserActivity)
+        {
+            string SaveUserActivity = _ObjPmsStudyMasterRepo.Save_UserActivity(ObjPmsSave_UserActivity);
+            return SaveUserActivity;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using BusinessDTO_LCS;
+using BusinessOperation_LCS.Repository;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace Services_LCS.Controllers
+{
+    public class PmsSponserMasterController : ApiController
+    {
+        PmsSponserMasterRepo _ObjPmsSponserMasterRepo = new PmsSponserMasterRepo();
+
+        [HttpPost]
+        public string InsertDataSponserMaster(PmsSponserMasterDTO ObjPmsSponserMasterDTO)
+        {
+            string ObjPmsUserMaster = _ObjPmsSponserMasterRepo.InsertDataClientMaster(ObjPmsSponserMasterDTO);
+            if (ObjPmsUserMaster == null)
+            {
+                throw new HttpResponseException(HttpStatusCode.NotFound);
+            }
+            return ObjPmsUserMaster;
+        }
+
+    }
+}

@@ -1,0 +1,39 @@
+using BusinessDTO_LCS;
+using BusinessOperation_LCS.Repository;
+using System.Data;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace Services_LCS.Controllers
+{
+    public class PmsStorageTypeController : ApiController
+    {
+
+        PmsStorageTypeMasterRepo _PmsStorageTypeMasterRepo;
+        public PmsStorageTypeController()
+        {
+            _PmsStorageTypeMasterRepo = new PmsStorageTypeMasterRepo();
+        }
+
+        [HttpPost]
+        public string InsertEditStorageType([FromBody] PmsStorageTypeDTO ObjPmsStorageType)
+        {
+            string ObjPmsUserTypeMaster = _PmsStorageTypeMasterRepo.InsertEditStorageType(ObjPmsStorageType);
+            return ObjPmsUserTypeMaster;
+        }
+
+        [HttpGet]
+        public HttpResponseMessage GetStoragetype(string id)
+        {
+            DataTable dtStudySite = _PmsStorageTypeMasterRepo.GetStorageTypeMasterRepo(id);
+            return Request.CreateResponse(HttpStatusCode.OK, dtStudySite);
+        }
+        [HttpGet]
+        public HttpResponseMessage GetStorageTypeAuditTrail(string id)
+        {
+            DataTable dtpmsAuditTrail = _PmsStorageTypeMasterRepo.GetStorageTypeAuditMasterRepo(id);
+            return Request.CreateResponse(HttpStatusCode.OK, dtpmsAuditTrail);
+        }
+    }
+}
