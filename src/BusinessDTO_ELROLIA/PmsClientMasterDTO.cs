@@ -1,0 +1,4 @@
+namespace BusinessDTO_ELROLIA
+{
+    public class PmsClientMasterDTO : BusinessDTO_LCS.PmsSponserMasterDTO { }
+}

@@ -1,0 +1,4 @@
+namespace BusinessOperation_ELROLIA
+{
+    public class DataAccess : BusinessOperation_LCS.DataAccess { }
+}

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Services_ELROLIA.WebApiApplication" Language="C#" %>

@@ -1,0 +1,37 @@
+using BusinessOperation_LCS;
+using MySqlConnector;
+using System.IO;
+using System.Net.Http;
+using System.Web.Http;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Recreates the test database from src/Database/schema.sql once per run.</summary>
+    public class TestDatabase
+    {
+        public TestDatabase()
+        {
+            var builder = new MySqlConnectionStringBuilder(DataAccess.ConnectionString);
+            string name = builder.Database;
+            builder.Database = "";
+            string dir = Directory.GetCurrentDirectory();
+            while (!File.Exists(Path.Combine(dir, "src/Database/schema.sql"))) dir = Path.GetDirectoryName(dir);
+            using (var connection = new MySqlConnection(builder.ConnectionString))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + name + "; CREATE DATABASE " + name + "; USE " + name + ";\n"
+                    + File.ReadAllText(Path.Combine(dir, "src/Database/schema.sql")), connection).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>A controller made as Web API makes it.</summary>
+        public static T Api<T>() where T : ApiController, new()
+        {
+            return new T { Request = new HttpRequestMessage(), Configuration = new HttpConfiguration() };
+        }
+    }
+
+    [CollectionDefinition("db")]
+    public class DatabaseCollection : ICollectionFixture<TestDatabase> { }
+}
