@@ -1,5 +1,6 @@
 using BusinessOperation_LCS;
 using MySqlConnector;
+using Newtonsoft.Json.Linq;
 using System.IO;
 using System.Net.Http;
 using System.Web.Http;
@@ -29,6 +30,12 @@ namespace Tests
         public static T Api<T>() where T : ApiController, new()
         {
             return new T { Request = new HttpRequestMessage(), Configuration = new HttpConfiguration() };
+        }
+
+        /// <summary>The rows that an action answered, as JSON.</summary>
+        public static JArray Rows(object answer)
+        {
+            return JArray.FromObject(answer is HttpResponseMessage response ? ((ObjectContent)response.Content).Value : answer);
         }
     }
 

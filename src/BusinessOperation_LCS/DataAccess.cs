@@ -2,6 +2,7 @@ using MySqlConnector;
 using System;
 using System.Configuration;
 using System.Data;
+using System.Linq;
 
 namespace BusinessOperation_LCS
 {
@@ -64,6 +65,23 @@ namespace BusinessOperation_LCS
                 connection.Open();
                 return Command(connection, sql, values).ExecuteNonQuery();
             }
+        }
+
+        /// <summary>
+        /// Inserts a master row (when its key is 0) or updates it, with the columns named and dModifyOn;
+        /// with audit, appends a copy of the saved row to the audit table. Returns the row's key.
+        /// </summary>
+        public static int SaveMaster(string table, string key, string columns, object values, bool audit = false)
+        {
+            string[] cols = columns.Split(',');
+            int id = Convert.ToInt32(values.GetType().GetProperty(key).GetValue(values));
+            if (id > 0)
+                ExecuteNonQuery("UPDATE " + table + " SET " + string.Join(", ", cols.Select(c => c + " = @" + c)) + ", dModifyOn = NOW() WHERE " + key + " = @" + key, values);
+            else
+                id = Convert.ToInt32(ExecuteScalar("INSERT INTO " + table + " (" + columns + ", dModifyOn) VALUES (@" + string.Join(", @", cols) + ", NOW()); SELECT LAST_INSERT_ID();", values));
+            if (audit)
+                SaveAudit(table, key, id);
+            return id;
         }
 
         /// <summary>Appends a copy of the saved row of a master to its audit table.</summary>

@@ -1,5 +1,4 @@
 using BusinessDTO_LCS;
-using System;
 using System.Data;
 
 namespace BusinessOperation_LCS.Repository
@@ -8,15 +7,8 @@ namespace BusinessOperation_LCS.Repository
     {
         public string InsertEditStorageType(PmsStorageTypeDTO ObjPmsStorageType)
         {
-            string result = "Updated";
-            if (ObjPmsStorageType.nStorageTypeId > 0)
-                DataAccess.ExecuteNonQuery("UPDATE PmsStorageTypeMst SET vStorageTypeName = @vStorageTypeName, nStorageLocationNo = @nStorageLocationNo, cStatusIndi = @cStatusIndi, vRemark = @vRemark, iModifyBy = @iModifyBy, dModifyOn = NOW() WHERE nStorageTypeId = @nStorageTypeId", ObjPmsStorageType);
-            else
-            {
-                ObjPmsStorageType.nStorageTypeId = Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO PmsStorageTypeMst (vStorageTypeName, nStorageLocationNo, cStatusIndi, vRemark, iModifyBy, dModifyOn) VALUES (@vStorageTypeName, @nStorageLocationNo, @cStatusIndi, @vRemark, @iModifyBy, NOW()); SELECT LAST_INSERT_ID();", ObjPmsStorageType));
-                result = "Inserted";
-            }
-            DataAccess.SaveAudit("PmsStorageTypeMst", "nStorageTypeId", ObjPmsStorageType.nStorageTypeId);
+            string result = ObjPmsStorageType.nStorageTypeId > 0 ? "Updated" : "Inserted";
+            DataAccess.SaveMaster("PmsStorageTypeMst", "nStorageTypeId", "vStorageTypeName,nStorageLocationNo,cStatusIndi,vRemark,iModifyBy", ObjPmsStorageType, true);
             return result;
         }
 

@@ -24,7 +24,7 @@ namespace Services_LCS.Controllers
 
         public void InsertDataPmsPeriod(PmsPeriodDTO ObjPmsPeriod)
         {
-
+            _IPmsPeriod.InsertPmsPeriodMaster(ObjPmsPeriod);
         }
     }
 }

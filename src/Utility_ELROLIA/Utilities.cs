@@ -1,0 +1,4 @@
+namespace Utility_ELROLIA
+{
+    public class Utilities : Utility_LCS.Utilities { }
+}
