@@ -94,3 +94,95 @@ CREATE TABLE PmsDocumentMst (
   iModifyBy INT,
   dModifyOn DATETIME
 );
+
+CREATE VIEW View_RoleOperationMatrix AS
+  SELECT m.vUserTypeCode, m.nOperationCode, m.cStatusIndi, o.vOperationName, o.vOperationPath
+  FROM PmsRoleOperationMatrix m JOIN PmsOperationMst o ON o.nOperationCode = m.nOperationCode;
+
+CREATE TABLE PmsStorageLocationMst (
+  nStorageLocationNo INT AUTO_INCREMENT PRIMARY KEY,
+  vStorageLocationName VARCHAR(200),
+  vLocationCode VARCHAR(50),
+  vLocationType VARCHAR(50),
+  cActiveFlag CHAR(1) DEFAULT 'Y',
+  cStatusIndi CHAR(1),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsStorageLocationMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsStorageLocationMst LIMIT 0;
+
+CREATE TABLE Pms_UserMst (
+  iUserId INT AUTO_INCREMENT PRIMARY KEY,
+  vUserName VARCHAR(100),
+  vLoginPass VARCHAR(200),
+  vUserTypeCode VARCHAR(20),
+  vDeptName VARCHAR(100),
+  vEmailId VARCHAR(200),
+  vPhoneNo VARCHAR(30),
+  vUserRole VARCHAR(50),
+  isMFASms CHAR(1) DEFAULT 'N',
+  isMFAEmail CHAR(1) DEFAULT 'N',
+  cIsBlocked CHAR(1) DEFAULT 'N',
+  iLoginFailure INT DEFAULT 0,
+  cStatusIndi CHAR(1) DEFAULT 'N',
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE PmsUserRights (
+  nUserRightsNo INT AUTO_INCREMENT PRIMARY KEY,
+  nStorageLocationNo INT,
+  iUserNo INT,
+  cAdd CHAR(1),
+  cEdit CHAR(1),
+  cView CHAR(1),
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE PmsStorageAreaMst (
+  nStorageAreaNo INT AUTO_INCREMENT PRIMARY KEY,
+  vStorageAreaName VARCHAR(200),
+  nStorageLocationNo INT,
+  nStorageTypeId INT,
+  cStatusIndi CHAR(1),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsStorageAreaMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsStorageAreaMst LIMIT 0;
+
+CREATE TABLE PmsStatusOfStockMst (
+  nStatusOfStockNo INT AUTO_INCREMENT PRIMARY KEY,
+  vStatusOfStock VARCHAR(200),
+  cStatusIndi CHAR(1),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsStatusOfStockMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsStatusOfStockMst LIMIT 0;
+
+CREATE TABLE PmsProductTypeMst (
+  nProductTypeID INT AUTO_INCREMENT PRIMARY KEY,
+  vProductType VARCHAR(200),
+  nStorageLocationNo INT,
+  cStatusIndi CHAR(1),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsProductTypeMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsProductTypeMst LIMIT 0;
+
+CREATE TABLE PmsReasonMst (
+  nReasonNo INT AUTO_INCREMENT PRIMARY KEY,
+  vReasonDesc VARCHAR(500),
+  nOperationCode INT,
+  nStorageLocationNo INT,
+  cStatusIndi CHAR(1),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsReasonMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsReasonMst LIMIT 0;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -6,6 +8,24 @@ namespace Utility_LCS
 {
     public class Utilities
     {
+        /// <summary>The rows of a table as objects of T, each column into the property of its name; the column named by skipColumn is left out.</summary>
+        public static List<T> ConvertDataTable<T>(DataTable dt, string skipColumn) where T : new()
+        {
+            List<T> list = new List<T>();
+            foreach (DataRow row in dt.Rows)
+            {
+                T item = new T();
+                foreach (DataColumn column in dt.Columns)
+                {
+                    var property = typeof(T).GetProperty(column.ColumnName);
+                    if (property != null && column.ColumnName != skipColumn && row[column] != DBNull.Value)
+                        property.SetValue(item, Convert.ChangeType(row[column], Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType));
+                }
+                list.Add(item);
+            }
+            return list;
+        }
+
         /// <summary>The stored form of a password: the Base64 of its SHA-256 hash.</summary>
         public static string EncryptPassword(string password)
         {
