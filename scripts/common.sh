@@ -5,7 +5,12 @@ mkdir -p "$RUN"
 
 install_packages() {
     local missing=""
-    for p in mono-complete mono-fastcgi-server4 nginx-light mariadb-server python3-aiosmtpd; do
+    # the directory stand-in's domain and admin password, as Web.config's ADPath names them
+    echo "slapd slapd/domain string pms.local
+slapd shared/organization string pms
+slapd slapd/password1 password adminpwd
+slapd slapd/password2 password adminpwd" | debconf-set-selections
+    for p in mono-complete mono-fastcgi-server4 nginx-light mariadb-server python3-aiosmtpd slapd; do
         dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
     done
     if [ -n "$missing" ]; then
@@ -33,4 +38,16 @@ start_smtp() {
     fi
     pkill -f stubs/smtp_server.py || true
     /usr/bin/python3 "$ROOT/stubs/smtp_server.py" "$RUN/cert.pem" "$RUN/key.pem" pms@localhost mailpwd > "$RUN/smtp.log" 2>&1 &
+}
+
+# The SMS gateway stand-in: an nginx server on 127.0.0.1:8081 that logs each request to $RUN/sms.log.
+start_sms() {
+    nginx -c "$RUN/sms.conf" -s stop 2>/dev/null || true
+    sed -e "s#@RUN@#$RUN#g" "$ROOT/stubs/sms_gateway.conf" > "$RUN/sms.conf"
+    nginx -c "$RUN/sms.conf"
+}
+
+# The directory stand-in (for Active Directory): slapd.
+start_directory() {
+    service slapd start >/dev/null
 }

@@ -7,6 +7,8 @@ start_database
 mysql -e "CREATE DATABASE IF NOT EXISTS pms"
 [ -n "$(mysql -N -e "SHOW TABLES" pms)" ] || mysql pms < "$ROOT/src/Database/schema.sql"
 start_smtp
+start_sms
+start_directory
 dotnet build "$ROOT/src/Services.csproj" -nologo -v q
 sed -e "s#@SRC@#$ROOT/src#g" -e "s#@RUN@#$RUN#g" "$ROOT/deploy/nginx.conf" > "$RUN/nginx.conf"
 export MONO_IOMAP=all
@@ -17,6 +19,7 @@ stop() {
     nginx -c "$RUN/nginx.conf" -s stop || true
     kill $FASTCGI 2>/dev/null || true
     pkill -f stubs/smtp_server.py || true
+    nginx -c "$RUN/sms.conf" -s stop || true
     exit 0
 }
 trap stop INT TERM

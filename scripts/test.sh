@@ -5,5 +5,7 @@ source "$(dirname "$0")/common.sh"
 install_packages
 start_database
 start_smtp
+start_sms
+start_directory
 cd "$ROOT"
 dotnet test tests/Tests.csproj --logger "console;verbosity=normal" "$@"

@@ -35,7 +35,13 @@ namespace Tests
         /// <summary>The rows that an action answered, as JSON.</summary>
         public static JArray Rows(object answer)
         {
-            return JArray.FromObject(answer is HttpResponseMessage response ? ((ObjectContent)response.Content).Value : answer);
+            return JArray.FromObject(answer is HttpResponseMessage response ? Value(response) : answer);
+        }
+
+        /// <summary>The value that an action answered inside its response.</summary>
+        public static object Value(HttpResponseMessage response)
+        {
+            return ((ObjectContent)response.Content).Value;
         }
     }
 

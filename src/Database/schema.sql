@@ -186,3 +186,36 @@ CREATE TABLE PmsReasonMst (
   dModifyOn DATETIME
 );
 CREATE TABLE PmsReasonMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsReasonMst LIMIT 0;
+
+CREATE TABLE UserTypeMst (
+  vUserTypeCode VARCHAR(20) PRIMARY KEY,
+  vUserTypeName VARCHAR(100)
+);
+INSERT INTO UserTypeMst VALUES ('ADM', 'Administrator'), ('PHA', 'Pharmacist'), ('QA', 'Quality Assurance');
+
+-- the user to log in with: admin / Admin@123 (the password stored as Utilities.EncryptPassword stores it)
+INSERT INTO Pms_UserMst (vUserName, vLoginPass, vUserTypeCode, vDeptName, vEmailId, vPhoneNo, vUserRole, isMFASms, isMFAEmail)
+  VALUES ('admin', TO_BASE64(UNHEX(SHA2('Admin@123', 256))), 'ADM', 'Pharmacy', 'admin@localhost', '9000000001', 'Unblinded', 'Y', 'Y');
+
+CREATE TABLE PmsUserOtp (
+  nOtpNo INT AUTO_INCREMENT PRIMARY KEY,
+  iUserId INT,
+  vOTP VARCHAR(10),
+  dCreatedOn DATETIME
+);
+
+CREATE TABLE PmsUserLoginDetails (
+  nLoginNo INT AUTO_INCREMENT PRIMARY KEY,
+  iUserId INT,
+  vIPAddress VARCHAR(50),
+  dLoginOn DATETIME
+);
+
+-- the SMS gateway: the stand-in of stubs/sms_gateway.conf
+CREATE TABLE PmsSmsSetting (
+  vSMSUrl VARCHAR(300),
+  vSMSUser VARCHAR(100),
+  vSMSPwd VARCHAR(100),
+  vSMSSender VARCHAR(50)
+);
+INSERT INTO PmsSmsSetting VALUES ('http://127.0.0.1:8081/sms?', 'pms', 'smspwd', 'PMSOTP');
