@@ -38,6 +38,13 @@ namespace Tests
             return JArray.FromObject(answer is HttpResponseMessage response ? Value(response) : answer);
         }
 
+        /// <summary>Stock received: a receipt row, as the data that no action writes.</summary>
+        public static int AddReceipt(string vWorkSpaceID, int nProductNo, int nStudyProductBatchNo, int nStorageLocationNo, int iReceivedQty)
+        {
+            return System.Convert.ToInt32(DataAccess.ExecuteScalar("INSERT INTO PmsStudyProductReceipt (vWorkSpaceID, nProductNo, nStudyProductBatchNo, nStorageLocationNo, iReceivedQty, vUnit, vRefDocumentNo, dReceiptDate) VALUES (@vWorkSpaceID, @nProductNo, @nStudyProductBatchNo, @nStorageLocationNo, @iReceivedQty, 'Box', 'GRN-1', NOW()); SELECT LAST_INSERT_ID();",
+                new { vWorkSpaceID, nProductNo, nStudyProductBatchNo, nStorageLocationNo, iReceivedQty }));
+        }
+
         /// <summary>The value that an action answered inside its response.</summary>
         public static object Value(HttpResponseMessage response)
         {

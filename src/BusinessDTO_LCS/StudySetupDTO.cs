@@ -7,6 +7,7 @@ namespace BusinessDTO_LCS
         public string vStudyCode { get; set; }
         public string vParentWorkSpaceID { get; set; }
         public int nSponsorNo { get; set; }
+        public string vProjectTypeCode { get; set; }
         public string cStatusIndi { get; set; }
         public int iModifyBy { get; set; }
     }

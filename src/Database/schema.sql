@@ -26,6 +26,7 @@ CREATE TABLE PmsStudyMst (
   vStudyCode VARCHAR(100),
   vParentWorkSpaceID VARCHAR(50),
   nSponsorNo INT,
+  vProjectTypeCode VARCHAR(20),
   cStatusIndi CHAR(1),
   iModifyBy INT,
   dModifyOn DATETIME
@@ -219,3 +220,71 @@ CREATE TABLE PmsSmsSetting (
   vSMSSender VARCHAR(50)
 );
 INSERT INTO PmsSmsSetting VALUES ('http://127.0.0.1:8081/sms?', 'pms', 'smspwd', 'PMSOTP');
+
+CREATE VIEW view_workspaceprotocoldetail AS
+  SELECT p.vWorkSpaceID, p.vProjectNo, p.vStudyCode, s.nSiteNo, s.vSiteName
+  FROM PmsStudyMst p LEFT JOIN PmsSiteMst s ON s.vWorkSpaceID = p.vWorkSpaceID;
+
+CREATE TABLE PmsStudyProductMst (
+  nProductNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vProductName VARCHAR(200),
+  nProductTypeID INT,
+  vProductForm VARCHAR(100),
+  vStrength VARCHAR(100),
+  vUnit VARCHAR(50),
+  dApprovalDate DATETIME,
+  cIsVerified CHAR(1) DEFAULT 'N',
+  cStatusIndi CHAR(1),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsStudyProductMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsStudyProductMst LIMIT 0;
+
+CREATE TABLE PmsStudyProductBatchMst (
+  nStudyProductBatchNo INT AUTO_INCREMENT PRIMARY KEY,
+  nProductNo INT,
+  vWorkSpaceID VARCHAR(50),
+  vBatchLotNo VARCHAR(100),
+  dMfgDate DATETIME,
+  dExpDate DATETIME,
+  cStatusIndi CHAR(1),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsStudyProductBatchMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsStudyProductBatchMst LIMIT 0;
+
+-- stock received (no action writes receipts: they are data) and what moves out of it
+CREATE TABLE PmsStudyProductReceipt (
+  nReceiptNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  nProductNo INT,
+  nStudyProductBatchNo INT,
+  nStorageLocationNo INT,
+  nStorageAreaNo INT,
+  iReceivedQty INT,
+  vUnit VARCHAR(50),
+  vRefDocumentNo VARCHAR(100),
+  dReceiptDate DATETIME,
+  cIsQAReview CHAR(1) DEFAULT 'N',
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE PmsStudyProductMovement (
+  nMovementNo INT AUTO_INCREMENT PRIMARY KEY,
+  nReceiptNo INT,
+  vMovementType VARCHAR(20),
+  nFromLocationNo INT,
+  nToLocationNo INT,
+  vToWorkSpaceID VARCHAR(50),
+  iQty INT,
+  vRefDocumentNo VARCHAR(100),
+  vDocTypeCode VARCHAR(20),
+  vRemark VARCHAR(500),
+  iModifyBy INT,
+  dMovementDate DATETIME
+);

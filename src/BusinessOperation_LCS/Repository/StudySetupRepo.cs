@@ -8,7 +8,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string save_StudyMaster(PmsStudyMasterDTO ObjPmsStudyMasterDTO)
         {
-            DataAccess.ExecuteNonQuery("REPLACE INTO PmsStudyMst (vWorkSpaceID, vProjectNo, vStudyCode, vParentWorkSpaceID, nSponsorNo, cStatusIndi, iModifyBy, dModifyOn) VALUES (@vWorkSpaceID, @vProjectNo, @vStudyCode, @vParentWorkSpaceID, @nSponsorNo, @cStatusIndi, @iModifyBy, NOW())", ObjPmsStudyMasterDTO);
+            DataAccess.ExecuteNonQuery("REPLACE INTO PmsStudyMst (vWorkSpaceID, vProjectNo, vStudyCode, vParentWorkSpaceID, nSponsorNo, vProjectTypeCode, cStatusIndi, iModifyBy, dModifyOn) VALUES (@vWorkSpaceID, @vProjectNo, @vStudyCode, @vParentWorkSpaceID, @nSponsorNo, @vProjectTypeCode, @cStatusIndi, @iModifyBy, NOW())", ObjPmsStudyMasterDTO);
             return ObjPmsStudyMasterDTO.vWorkSpaceID;
         }
     }
