@@ -288,3 +288,9 @@ CREATE TABLE PmsStudyProductMovement (
   iModifyBy INT,
   dMovementDate DATETIME
 );
+
+CREATE TABLE PmsDocTypeMst (
+  vDocTypeCode VARCHAR(20) PRIMARY KEY,
+  vDocTypeName VARCHAR(100)
+);
+INSERT INTO PmsDocTypeMst VALUES ('DC', 'Delivery challan'), ('INV', 'Invoice'), ('TN', 'Transfer note');

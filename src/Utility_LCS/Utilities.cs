@@ -8,6 +8,8 @@ namespace Utility_LCS
 {
     public class Utilities
     {
+        public enum DataObjOpenSaveModeEnum { Add = 1, Edit = 2 }
+
         /// <summary>The rows of a table as objects of T, each column into the property of its name; the column named by skipColumn is left out.</summary>
         public static List<T> ConvertDataTable<T>(DataTable dt, string skipColumn) where T : new()
         {
