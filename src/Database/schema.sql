@@ -267,6 +267,7 @@ CREATE TABLE PmsStudyProductReceipt (
   iReceivedQty INT,
   vUnit VARCHAR(50),
   vRefDocumentNo VARCHAR(100),
+  vBarcode VARCHAR(100),
   dReceiptDate DATETIME,
   cIsQAReview CHAR(1) DEFAULT 'N',
   cStatusIndi CHAR(1),
@@ -284,6 +285,11 @@ CREATE TABLE PmsStudyProductMovement (
   iQty INT,
   vRefDocumentNo VARCHAR(100),
   vDocTypeCode VARCHAR(20),
+  vSubjectNo VARCHAR(50),
+  iPeriod INT,
+  iDayNo INT,
+  iDoseNo INT,
+  cIsQAReview CHAR(1) DEFAULT 'N',
   vRemark VARCHAR(500),
   iModifyBy INT,
   dMovementDate DATETIME
@@ -294,3 +300,43 @@ CREATE TABLE PmsDocTypeMst (
   vDocTypeName VARCHAR(100)
 );
 INSERT INTO PmsDocTypeMst VALUES ('DC', 'Delivery challan'), ('INV', 'Invoice'), ('TN', 'Transfer note');
+
+-- the dosing plan of a project: per period and activity (node), the doses by day
+CREATE TABLE PmsDosingDetail (
+  nDosingDetailNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  iPeriod INT,
+  iNodeId INT,
+  vActivityName VARCHAR(200),
+  iDayNo INT,
+  iDoseNo INT,
+  nProductNo INT,
+  iDoseQty INT,
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE PmsCombinational (
+  nCombinationalNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  nProductNo INT,
+  nCombinedProductNo INT,
+  iQty INT,
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE PmsCombinational_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsCombinational LIMIT 0;
+
+CREATE TABLE PmsLineClearance (
+  nLineClearanceNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vCheckPoint VARCHAR(200),
+  cStatus CHAR(1),
+  vRemark VARCHAR(500),
+  cIsQAReview CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME,
+  UNIQUE (vWorkSpaceID, vCheckPoint)
+);
+CREATE TABLE PmsLineClearance_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsLineClearance LIMIT 0;

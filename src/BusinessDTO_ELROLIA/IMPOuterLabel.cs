@@ -1,0 +1,4 @@
+namespace BusinessDTO_ELROLIA
+{
+    public class IMPOuterLabel : BusinessDTO_LCS.PmsProductDispenseDTO { }
+}
