@@ -1,15 +1,18 @@
 using MySqlConnector;
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace BusinessOperation_LCS
 {
     /// <summary>
     /// The one data-access helper of all repositories: runs parameterized SQL on the
     /// database of the connection string "PmsConnection". Each "@Name" in the SQL is bound
-    /// to the property of that name of the values object (a DTO or an anonymous object).
+    /// to the property of that name of the values object (a DTO or an anonymous object), or to
+    /// the entry of that name where the values are a dictionary.
     /// </summary>
     public class DataAccess
     {
@@ -23,13 +26,58 @@ namespace BusinessOperation_LCS
             MySqlCommand command = new MySqlCommand(sql, connection);
             if (values != null)
             {
-                foreach (var property in values.GetType().GetProperties())
+                foreach (var value in Values(values))
                 {
-                    if (sql.IndexOf("@" + property.Name, StringComparison.OrdinalIgnoreCase) >= 0)
-                        command.Parameters.AddWithValue("@" + property.Name, property.GetValue(values) ?? DBNull.Value);
+                    if (sql.IndexOf("@" + value.Key, StringComparison.OrdinalIgnoreCase) >= 0)
+                        command.Parameters.AddWithValue("@" + value.Key, value.Value ?? DBNull.Value);
                 }
             }
             return command;
+        }
+
+        static IDictionary<string, object> Values(object values)
+        {
+            return values as IDictionary<string, object> ?? values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values));
+        }
+
+        /// <summary>A table or column name, which can't be a parameter: only letters, digits and '_' pass.</summary>
+        public static string Name(string identifier)
+        {
+            if (!Regex.IsMatch(identifier ?? "", @"^\w+$"))
+                throw new ArgumentException("Not a table or column name: " + identifier);
+            return identifier;
+        }
+
+        /// <summary>"a = @prefix_a AND b = @prefix_b ..." (joined by separator) for the given columns, their values added to parameters.</summary>
+        public static string Pairs(IDictionary<string, string> pairs, string prefix, string separator, IDictionary<string, object> parameters)
+        {
+            foreach (var pair in pairs ?? new Dictionary<string, string>())
+                parameters[prefix + "_" + Name(pair.Key)] = pair.Value;
+            return string.Join(separator, (pairs ?? new Dictionary<string, string>()).Keys.Select(c => c + " = @" + prefix + "_" + c));
+        }
+
+        /// <summary>
+        /// Inserts rows (DTOs, or column/value dictionaries) into a table, each with the values that name one of
+        /// its columns, and dModifyOn where it has one; returns the rows saved. A table's first column is its key.
+        /// </summary>
+        public static DataTable InsertRows(string table, IEnumerable<object> rows)
+        {
+            DataColumnCollection columns = ExecuteDataTable("SELECT * FROM " + Name(table) + " LIMIT 0").Columns;
+            List<string> keys = new List<string> { "NULL" };
+            foreach (object row in rows)
+            {
+                var values = Values(row).Where(v => columns.Contains(v.Key) && v.Key != columns[0].ColumnName).ToDictionary(v => v.Key, v => v.Value);
+                if (columns.Contains("dModifyOn"))
+                    values["dModifyOn"] = DateTime.Now;
+                keys.Add(ExecuteScalar("INSERT INTO " + table + " (" + string.Join(", ", values.Keys) + ") VALUES (@" + string.Join(", @", values.Keys) + "); SELECT LAST_INSERT_ID();", values).ToString());
+            }
+            return ExecuteDataTable("SELECT * FROM " + table + " WHERE " + columns[0].ColumnName + " IN (" + string.Join(", ", keys) + ")");
+        }
+
+        /// <summary>The rows of a DataTable as column/value dictionaries.</summary>
+        public static IEnumerable<object> Rows(DataTable dt)
+        {
+            return dt.Rows.Cast<DataRow>().Select(r => dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => r[c]));
         }
 
         public static DataSet ExecuteDataSet(string sql, object values = null)

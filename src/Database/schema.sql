@@ -340,3 +340,145 @@ CREATE TABLE PmsLineClearance (
   UNIQUE (vWorkSpaceID, vCheckPoint)
 );
 CREATE TABLE PmsLineClearance_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM PmsLineClearance LIMIT 0;
+
+-- IWRS: randomization, kits, labels, subjects
+CREATE TABLE RandomizationDetail (
+  nRandomizationNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vRandomizationCode VARCHAR(50),
+  vTreatmentType VARCHAR(100),
+  nProductTypeID INT,
+  vSubjectId VARCHAR(50),
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE StudyProductTreatmentTypeMapping (
+  nTreatmentTypeMappingNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vTreatmentType VARCHAR(100),
+  nProductTypeID INT,
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+CREATE TABLE StudyProductTreatmentTypeMapping_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM StudyProductTreatmentTypeMapping LIMIT 0;
+
+CREATE TABLE StudyProductKitTypeMst (
+  nKitTypeNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vKitTypeName VARCHAR(100),
+  iDoseQty INT,
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE StudyProductKitTypeMapping (
+  nKitTypeMappingNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  nKitTypeNo INT,
+  nProductNo INT,
+  iQty INT,
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE StudyProductDesignMst (
+  nDesignNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vBlindingType VARCHAR(50),
+  vTreatmentType VARCHAR(100),
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE StudyProductMinInventoryDtl (
+  nMinInventoryNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  nSiteNo INT,
+  nKitTypeNo INT,
+  iMinQty INT,
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+-- the column order is the one that PmsRecordSaveController.Save_StudyProductKitCreationDtl_convet reads by index
+CREATE TABLE StudyProductKitCreationDtl (
+  nKitCreationNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vKitNo VARCHAR(50),
+  nKitTypeNo INT,
+  iDoseQty INT,
+  nProductNo INT,
+  nStudyProductBatchNo INT,
+  iNoOfKit INT,
+  vStorageArea VARCHAR(100),
+  nStorageLocationNo INT,
+  vRemark VARCHAR(500),
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME,
+  cIsActive CHAR(1) DEFAULT 'N',
+  iActivatedBy INT,
+  dActivatedOn DATETIME,
+  vSubjectId VARCHAR(50),
+  vVisitName VARCHAR(100),
+  dAllocatedOn DATETIME,
+  nProductTypeID VARCHAR(20),
+  nTransactionNo VARCHAR(50),
+  nReceiptNo INT,
+  nSiteNo INT,
+  cIsDispensed CHAR(1) DEFAULT 'N',
+  iKitNo VARCHAR(20)
+);
+
+CREATE TABLE StudyProductViewUserTypeDtl (
+  nViewUserTypeNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vUserTypeCode VARCHAR(20),
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE StudyProductLabelCreationDtl (
+  nLabelCreationNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vLabelNo VARCHAR(50),
+  nProductNo INT,
+  nStudyProductBatchNo INT,
+  nKitTypeNo INT,
+  iQty INT,
+  cIsPrinted CHAR(1) DEFAULT 'N',
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE StudyProductKitDispensingDtl (
+  nKitDispensingNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vSubjectId VARCHAR(50),
+  vVisitName VARCHAR(100),
+  vKitNo VARCHAR(50),
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
+
+CREATE TABLE WorkspaceSubjectMst (
+  nSubjectMstNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vSubjectId VARCHAR(50),
+  vRandomizationNo VARCHAR(50),
+  vInitials VARCHAR(20),
+  dScreeningDate DATETIME,
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using Newtonsoft.Json;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -9,6 +10,14 @@ namespace Utility_LCS
     public class Utilities
     {
         public enum DataObjOpenSaveModeEnum { Add = 1, Edit = 2 }
+
+        public enum DataRetrievalModeEnum { ListAllFilter = 1 }
+
+        /// <summary>A JSON array of row objects as a DataTable.</summary>
+        public static DataTable ConvertJSONToDataTable(string json)
+        {
+            return JsonConvert.DeserializeObject<DataTable>(json);
+        }
 
         /// <summary>The rows of a table as objects of T, each column into the property of its name; the column named by skipColumn is left out.</summary>
         public static List<T> ConvertDataTable<T>(DataTable dt, string skipColumn) where T : new()
