@@ -482,3 +482,14 @@ CREATE TABLE WorkspaceSubjectMst (
   iModifyBy INT,
   dModifyOn DATETIME
 );
+
+-- which users get the mail of an operation in a project
+CREATE TABLE PmsEmailSetup (
+  nEmailSetupNo INT AUTO_INCREMENT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  vOperation VARCHAR(100),
+  iUserId INT,
+  cStatusIndi CHAR(1),
+  iModifyBy INT,
+  dModifyOn DATETIME
+);
