@@ -3,9 +3,11 @@
 # Usage: smtp_server.py CERT KEY USER PASSWORD
 import ssl, sys, time
 from aiosmtpd.controller import Controller
-from aiosmtpd.smtp import AuthResult, LoginPassword
+from aiosmtpd.smtp import SMTP, AuthResult, LoginPassword
 
 cert, key, user, password = sys.argv[1:5]
+# the program's mail bodies are HTML on one line, longer than RFC 5321's 1000: take them as a mail server does
+SMTP.line_length_limit = 1 << 20
 
 
 class PrintHandler:

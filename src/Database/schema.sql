@@ -493,3 +493,31 @@ CREATE TABLE PmsEmailSetup (
   iModifyBy INT,
   dModifyOn DATETIME
 );
+
+-- lookup lists that no action fills
+CREATE TABLE PmsTransportModeMst (
+  nTransportModeNo INT AUTO_INCREMENT PRIMARY KEY,
+  vTransportMode VARCHAR(100)
+);
+INSERT INTO PmsTransportModeMst (vTransportMode) VALUES ('By road'), ('By air'), ('Courier');
+
+CREATE TABLE PmsProductFormMst (
+  nProductFormNo INT AUTO_INCREMENT PRIMARY KEY,
+  vProductForm VARCHAR(100)
+);
+INSERT INTO PmsProductFormMst (vProductForm) VALUES ('Tablet'), ('Capsule'), ('Injection'), ('Syrup');
+
+CREATE TABLE PmsDateTimeFormatMst (
+  nDateTimeFormatNo INT AUTO_INCREMENT PRIMARY KEY,
+  vDateFormat VARCHAR(50),
+  vTimeFormat VARCHAR(50)
+);
+INSERT INTO PmsDateTimeFormatMst (vDateFormat, vTimeFormat) VALUES ('dd-MMM-yyyy', 'HH:mm'), ('MM/dd/yyyy', 'hh:mm tt');
+
+-- the project (and location) that each user works in
+CREATE TABLE PmsSetProjectMst (
+  iUserId INT PRIMARY KEY,
+  vWorkSpaceID VARCHAR(50),
+  nStorageLocationNo INT,
+  dModifyOn DATETIME
+);
