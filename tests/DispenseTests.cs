@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Utility_LCS;
 using Xunit;
+using static Tests.TestDatabase;
 
 namespace Tests
 {
@@ -16,13 +17,13 @@ namespace Tests
         [Fact]
         public void DispensingPlanStockBarcodeAndQAApproval()
         {
-            TestDatabase.Api<PmsPeriodController>().InsertDataPmsPeriod(new PmsPeriodDTO { vWorkSpaceID = "WS-DS", iPeriod = 1 });
+            Api<PmsPeriodController>().InsertDataPmsPeriod(new PmsPeriodDTO { vWorkSpaceID = "WS-DS", iPeriod = 1 });
             DataAccess.ExecuteNonQuery("INSERT INTO PmsDosingDetail (vWorkSpaceID, iPeriod, iNodeId, vActivityName, iDayNo, iDoseNo, iDoseQty) VALUES ('WS-DS', 1, 5, 'Dosing', 1, 1, 2), ('WS-DS', 1, 5, 'Dosing', 1, 2, 2)");
-            int product = int.Parse(TestDatabase.Api<PmsStudyProductController>().InsertDataStudyProduct(new PmsStudyProductDTO { vWorkSpaceID = "WS-DS", vProductName = "Drug D" }));
-            int receipt = TestDatabase.AddReceipt("WS-DS", product, 0, 1, 10);
+            int product = int.Parse(Api<PmsStudyProductController>().InsertDataStudyProduct(new PmsStudyProductDTO { vWorkSpaceID = "WS-DS", vProductName = "Drug D" }));
+            int receipt = AddReceipt("WS-DS", product, 0, 1, 10);
             DataAccess.ExecuteNonQuery("UPDATE PmsStudyProductReceipt SET vBarcode = 'OL-1' WHERE nReceiptNo = @receipt; INSERT INTO PmsStudyProductMovement (nReceiptNo, vMovementType, iQty, vSubjectNo, iPeriod, iDayNo, iDoseNo) VALUES (@receipt, 'Dispense', 2, 'S01', 1, 1, 2)", new { receipt });
 
-            var controller = TestDatabase.Api<PmsProductDispenseController>();
+            var controller = Api<PmsProductDispenseController>();
             Assert.Equal(1, controller.GetNoOfPeriod("WS-DS").Rows[0]["iPeriod"]);
             Assert.Equal("Dosing", controller.GetActivityList("WS-DS", 1).Single().vActivityName);
             Assert.Equal(2, controller.GetDosingDetailData("WS-DS", 1, 5).Rows.Count);
@@ -32,21 +33,21 @@ namespace Tests
             var dto = new PmsProductDispenseDTO { vWorkSpaceID = "WS-DS", vBarcode = "OL-1", vSubjectNo = "S01" };
             Assert.Equal(8m, controller.PostProductDetailByProjectNo(dto).Rows[0]["iAvailableQty"]);
             Assert.Equal("OL-1", controller.PostDetailForBarcodePrint(dto).Rows[0]["vBarcode"]);
-            Assert.Equal("Drug D", TestDatabase.Rows(TestDatabase.Api<ImpOuterLabelController>().ImpOuterLabelDetail(new BusinessDTO_ELROLIA.IMPOuterLabel { vWorkSpaceID = "WS-DS" })).Single()["vProductName"]);
+            Assert.Equal("Drug D", Rows(Api<ImpOuterLabelController>().ImpOuterLabelDetail(new BusinessDTO_ELROLIA.IMPOuterLabel { vWorkSpaceID = "WS-DS" })).Single()["vProductName"]);
             Assert.Equal(receipt, controller.PmsGetInfoFromOuterBarcode(dto).Rows[0]["nReceiptNo"]);
             Assert.Equal(2, controller.PmsProductDuringDispense(dto).Rows[0]["iQty"]);
 
             var approval = new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "p", sessionPass = Utilities.EncryptPassword("p") };
             Assert.Equal("error", controller.Insert_ProductDispenseQAApprove(new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "x", sessionPass = approval.sessionPass }));
             Assert.Equal("Approved", controller.Insert_ProductDispenseQAApprove(approval));
-            Assert.Equal("Y", TestDatabase.Rows(controller.DispenseAuthorizationforBlindedStudy(new DispenseAuthorizationforBlindedStudy { vWorkSpaceID = "WS-DS" })).Single()["cIsQAReview"].ToString());
+            Assert.Equal("Y", Rows(controller.DispenseAuthorizationforBlindedStudy(new DispenseAuthorizationforBlindedStudy { vWorkSpaceID = "WS-DS" })).Single()["cIsQAReview"].ToString());
         }
 
         [Fact]
         public void CombinationalProductsAreSavedAndAudited()
         {
-            var controller = TestDatabase.Api<PmsProductDispenseController>();
-            var products = TestDatabase.Api<PmsStudyProductController>();
+            var controller = Api<PmsProductDispenseController>();
+            var products = Api<PmsStudyProductController>();
             int a = int.Parse(products.InsertDataStudyProduct(new PmsStudyProductDTO { vWorkSpaceID = "WS-CB", vProductName = "A" }));
             int b = int.Parse(products.InsertDataStudyProduct(new PmsStudyProductDTO { vWorkSpaceID = "WS-CB", vProductName = "B" }));
             Assert.Equal(2, controller.PmsGetInfoForCombinational(new PmsProductDispenseDTO { vWorkSpaceID = "WS-CB" }).Rows.Count);
@@ -61,7 +62,7 @@ namespace Tests
         [Fact]
         public void LineClearanceRowsAreSavedThenReviewedByQA()
         {
-            var controller = TestDatabase.Api<PmsLineClearanceController>();
+            var controller = Api<PmsLineClearanceController>();
             string rows = JsonConvert.SerializeObject(new[] { new { vCheckPoint = "Area clean", cStatus = "Y", vRemark = "" }, new { vCheckPoint = "No old labels", cStatus = "N", vRemark = "found one" } });
             Assert.Equal("Saved", controller.InsertPmsLineClearance(new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC", vData = rows }));
             var qa = new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC", vData = rows.Replace("\"N\"", "\"Y\""), Password = "qa", sessionPass = Utilities.EncryptPassword("qa") };

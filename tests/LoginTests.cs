@@ -5,6 +5,7 @@ using Services_LCS.Controllers;
 using System.Data;
 using System.Linq;
 using Xunit;
+using static Tests.TestDatabase;
 
 namespace Tests
 {
@@ -27,11 +28,11 @@ namespace Tests
         public void OtpIsSentAndStoredAndTheLoginNeedsIt()
         {
             int id = AddUser("otp.user", "Y");
-            var controller = TestDatabase.Api<PmsLoginController>();
+            var controller = Api<PmsLoginController>();
             controller.GetOTP("otp.user", "PHA");
-            string otp = (string)TestDatabase.Rows(controller.GetUserOTPInfo(id.ToString())).Single()["vOTP"];
+            string otp = (string)Rows(controller.GetUserOTPInfo(id.ToString())).Single()["vOTP"];
             Assert.Matches("^[0-9]{6}$", otp);
-            Assert.Equal("Y", (string)TestDatabase.Rows(controller.GetUserprofile(id.ToString())).Single()["isMFAEmail"]);
+            Assert.Equal("Y", (string)Rows(controller.GetUserprofile(id.ToString())).Single()["isMFAEmail"]);
 
             Assert.Equal(1, Users(controller.PostLoginAuthentication_2MFA(Login("otp.user", "Old@123", otp))));
             Assert.Equal(0, Users(controller.PostLoginAuthentication_2MFA(Login("otp.user", "Old@123", otp == "123456" ? "654321" : "123456"))));
@@ -41,11 +42,11 @@ namespace Tests
         public void PasswordChangeMakesTheOldOneFail()
         {
             int id = AddUser("pwd.user", "N");
-            var controller = TestDatabase.Api<PmsLoginController>();
+            var controller = Api<PmsLoginController>();
             Assert.Equal(1, Users(controller.PostLoginAuthentication(Login("pwd.user", "Old@123"))));
             Assert.Equal(0, Users(controller.PostLoginAuthentication(Login("pwd.user", "old@123"))));
 
-            TestDatabase.Api<PmsChangePwdController>().Insert_ChangePassword(new BusinessDTO_ELROLIA.ChangePasswordData { iUserId = id, vNewPassword = "New@456" });
+            Api<PmsChangePwdController>().Insert_ChangePassword(new BusinessDTO_ELROLIA.ChangePasswordData { iUserId = id, vNewPassword = "New@456" });
             Assert.Equal(0, Users(controller.PostLoginAuthentication(Login("pwd.user", "Old@123"))));
             Assert.Equal(1, Users(controller.PostLoginAuthentication(Login("pwd.user", "New@456"))));
         }
@@ -54,7 +55,7 @@ namespace Tests
         public void ThreeFailuresBlockAndALoginIsRecorded()
         {
             int id = AddUser("blocked.user", "N");
-            var controller = TestDatabase.Api<PmsLoginController>();
+            var controller = Api<PmsLoginController>();
             controller.AssingLoginFailureDetails(Login("blocked.user", ""));
             Assert.Equal("N", controller.AssingLoginFailureDetails(Login("blocked.user", "")).Rows[0]["cIsBlocked"]);
             Assert.Equal("Y", controller.AssingLoginFailureDetails(Login("blocked.user", "")).Rows[0]["cIsBlocked"]);
@@ -68,18 +69,18 @@ namespace Tests
         public void UserLocationsAreThoseWithRights()
         {
             int id = AddUser("store.user", "N");
-            var locations = TestDatabase.Api<PmsStorageLocationController>();
+            var locations = Api<PmsStorageLocationController>();
             string location = locations.InsertEditPmsStorageLocation(new PmsStorageLocationDTO { vStorageLocationName = "Login store" });
             locations.PostAddUserRights(new UserRights { nStorageLocationNo = int.Parse(location), iUserNo = id, cView = "Y" });
-            Assert.Equal("Login store", (string)TestDatabase.Rows(TestDatabase.Api<PmsLoginController>().GetUserLocation(id.ToString())).Single()["vStorageLocationName"]);
+            Assert.Equal("Login store", (string)Rows(Api<PmsLoginController>().GetUserLocation(id.ToString())).Single()["vStorageLocationName"]);
         }
 
         [Fact]
         public void DirectorySignInBindsWithTheGivenPassword()
         {
-            var controller = TestDatabase.Api<PmsLoginController>();
-            Assert.Equal("true", TestDatabase.Value(controller.GetADStatus("cn=admin,dc=pms,dc=local", "adminpwd")));
-            Assert.Equal("false", TestDatabase.Value(controller.GetADStatus("cn=admin,dc=pms,dc=local", "wrong")));
+            var controller = Api<PmsLoginController>();
+            Assert.Equal("true", Value(controller.GetADStatus("cn=admin,dc=pms,dc=local", "adminpwd")));
+            Assert.Equal("false", Value(controller.GetADStatus("cn=admin,dc=pms,dc=local", "wrong")));
         }
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Xunit;
+using static Tests.TestDatabase;
 
 namespace Tests
 {
@@ -17,7 +18,7 @@ namespace Tests
         [Fact]
         public void RandomizationListIsStoredAndUpdated()
         {
-            var controller = TestDatabase.Api<PmsRecordSaveController>();
+            var controller = Api<PmsRecordSaveController>();
             Assert.True(controller.Save_RandomizationDetail(new JsonString { jsondata = "[{\"vWorkSpaceID\":\"WS-RD\",\"vRandomizationCode\":\"R001\",\"vTreatmentType\":\"A\"},{\"vWorkSpaceID\":\"WS-RD\",\"vRandomizationCode\":\"R002\",\"vTreatmentType\":\"B\"}]" }));
             controller.Update_RandomizationDetail(new ExecuteDataTable { Filter_1 = new Dictionary<string, string> { ["vRandomizationCode"] = "R002" }, Values_1 = new Dictionary<string, string> { ["vSubjectId"] = "S-9" } });
             Assert.Equal("R002", Scalar("SELECT vRandomizationCode FROM RandomizationDetail WHERE vSubjectId = 'S-9'"));
@@ -31,7 +32,7 @@ namespace Tests
         [Fact]
         public void KitSetUpAndTreatmentTypesAreSaved()
         {
-            var controller = TestDatabase.Api<PmsRecordSaveController>();
+            var controller = Api<PmsRecordSaveController>();
             var kitTypes = controller.Save_KitType(new List<KiTypeDTO> { new KiTypeDTO { vWorkSpaceID = "WS-KT", vKitTypeName = "Blister" }, new KiTypeDTO { vWorkSpaceID = "WS-KT", vKitTypeName = "Bottle" } });
             Assert.Equal(kitTypes[0].nKitTypeNo + 1, kitTypes[1].nKitTypeNo);
             Assert.Equal(kitTypes[1].nKitTypeNo, controller.Save_StudyProductKitTypeMapping(new List<DTOKitTypeMapping> { new DTOKitTypeMapping { vWorkSpaceID = "WS-KT", nKitTypeNo = kitTypes[1].nKitTypeNo } }).Tables[0].Rows[0]["nKitTypeNo"]);
@@ -47,8 +48,8 @@ namespace Tests
         [Fact]
         public void KitsAreCreatedAllocatedAndDispensed()
         {
-            var controller = TestDatabase.Api<PmsRecordSaveController>();
-            Assert.Equal("3", controller.Insert_ProductKitDataAfterGRN(new PmsStudyProductReceiptDTO { nReceiptNo = TestDatabase.AddReceipt("WS-KIT", 1, 1, 1, 3) }));
+            var controller = Api<PmsRecordSaveController>();
+            Assert.Equal("3", controller.Insert_ProductKitDataAfterGRN(new PmsStudyProductReceiptDTO { nReceiptNo = AddReceipt("WS-KIT", 1, 1, 1, 3) }));
             Assert.Equal("1", controller.Save_StudyProductKitCreationDtl(new List<StudyProductKitCreationDTO> { new StudyProductKitCreationDTO { vWorkSpaceID = "WS-KIT", vKitNo = "KX-1", iKitNo = "", nProductTypeID = "" } }));
             string rows = JsonConvert.SerializeObject(DataAccess.ExecuteDataTable("SELECT * FROM StudyProductKitCreationDtl WHERE vKitNo = 'KX-1'"));
             Assert.Equal("1", controller.Save_StudyProductKitCreationDtl_convet(new JsonString { jsondata = rows.Replace("KX-1", "KX-2") }));
@@ -71,10 +72,10 @@ namespace Tests
         [Fact]
         public void ParentStudyIsFound()
         {
-            var studies = TestDatabase.Api<PmsStudyMasterController>();
+            var studies = Api<PmsStudyMasterController>();
             studies.save_StudyMaster(new PmsStudyMasterDTO { vWorkSpaceID = "WS-PARENT", vProjectNo = "PARENT" });
             studies.save_StudyMaster(new PmsStudyMasterDTO { vWorkSpaceID = "WS-CHILD", vParentWorkSpaceID = "WS-PARENT" });
-            Assert.Equal("PARENT", TestDatabase.Api<PmsRecordSaveController>().Proc_GetParentStudy(new PmsStudyMasterDTO { vWorkSpaceID = "WS-CHILD" }).Tables[0].Rows[0]["vProjectNo"]);
+            Assert.Equal("PARENT", Api<PmsRecordSaveController>().Proc_GetParentStudy(new PmsStudyMasterDTO { vWorkSpaceID = "WS-CHILD" }).Tables[0].Rows[0]["vProjectNo"]);
         }
     }
 }

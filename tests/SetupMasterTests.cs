@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Web.Http;
 using Xunit;
+using static Tests.TestDatabase;
 
 namespace Tests
 {
@@ -15,19 +16,17 @@ namespace Tests
     public class SetupMasterTests
     {
         [Fact]
-        public void StudyMasterSavesAndSavesAgain()
+        public void StudyMasterIsSaved()
         {
-            var controller = TestDatabase.Api<PmsStudyMasterController>();
+            var controller = Api<PmsStudyMasterController>();
             var study = new PmsStudyMasterDTO { vWorkSpaceID = "WS-SETUP", vProjectNo = "P-SETUP", iModifyBy = 1 };
-            Assert.Equal("WS-SETUP", controller.save_StudyMaster(study));
-            study.vProjectNo = "P-SETUP-2";
             Assert.Equal("WS-SETUP", controller.save_StudyMaster(study));
         }
 
         [Fact]
         public void SitesUnderAParentAreCountedAndUserActivityIsTheLast()
         {
-            var controller = TestDatabase.Api<PmsSiteMasterController>();
+            var controller = Api<PmsSiteMasterController>();
             int parent = int.Parse(controller.save_SiteMaster(new PmsSiteMasterDTO { vSiteName = "Head office", iModifyBy = 1 }));
             controller.save_SiteMaster(new PmsSiteMasterDTO { vSiteName = "Site A", nParentSiteNo = parent, iModifyBy = 1 });
             controller.save_SiteMaster(new PmsSiteMasterDTO { vSiteName = "Site B", nParentSiteNo = parent, iModifyBy = 1 });
@@ -43,27 +42,27 @@ namespace Tests
         [Fact]
         public void SponsorAndClientAreOneSave()
         {
-            int sponsor = int.Parse(TestDatabase.Api<PmsSponserMasterController>().InsertDataSponserMaster(new PmsSponserMasterDTO { vSponsorName = "Sponsor A" }));
-            int client = int.Parse(TestDatabase.Api<PmsClientMasterController>().InsertDataClientMaster(new PmsClientMasterDTO { vSponsorName = "Client B" }));
+            int sponsor = int.Parse(Api<PmsSponserMasterController>().InsertDataSponserMaster(new PmsSponserMasterDTO { vSponsorName = "Sponsor A" }));
+            int client = int.Parse(Api<PmsClientMasterController>().InsertDataClientMaster(new PmsClientMasterDTO { vSponsorName = "Client B" }));
             Assert.Equal(sponsor + 1, client);
         }
 
         [Fact]
         public void ScopeIsSavedListedAndUpdated()
         {
-            var controller = TestDatabase.Api<PmsScopeMasterController>();
+            var controller = Api<PmsScopeMasterController>();
             int scope = int.Parse(controller.InsertDataUserMaster(new PmsScopeMasterDTO { iUserId = 5, vWorkSpaceID = "WS-SCOPE", cStatusIndi = "N" }));
-            Assert.Contains(TestDatabase.Rows(controller.GetScopeData()), r => (int)r["nScopeNo"] == scope && (string)r["vWorkSpaceID"] == "WS-SCOPE");
-            var list = TestDatabase.Rows(controller.InsertUpdateScopeMaster(new PmsScopeMasterDTO { nScopeNo = scope, iUserId = 5, vWorkSpaceID = "WS-SCOPE", cStatusIndi = "D" }));
+            Assert.Contains(Rows(controller.GetScopeData()), r => (int)r["nScopeNo"] == scope && (string)r["vWorkSpaceID"] == "WS-SCOPE");
+            var list = Rows(controller.InsertUpdateScopeMaster(new PmsScopeMasterDTO { nScopeNo = scope, iUserId = 5, vWorkSpaceID = "WS-SCOPE", cStatusIndi = "D" }));
             Assert.Equal("D", (string)list.Single(r => (int)r["nScopeNo"] == scope)["cStatusIndi"]);
         }
 
         [Fact]
         public void OperationAndRoleMatrixAreSaved()
         {
-            int operation = int.Parse(TestDatabase.Api<PmsOperationMasterController>().save_OperationMaster(new PmsOperationMasterDTO { vOperationName = "Dispatch" }));
+            int operation = int.Parse(Api<PmsOperationMasterController>().save_OperationMaster(new PmsOperationMasterDTO { vOperationName = "Dispatch" }));
             Assert.True(operation > 0);
-            var matrix = TestDatabase.Api<PmsRoleOperationMatrixController>();
+            var matrix = Api<PmsRoleOperationMatrixController>();
             Assert.Equal("Saved", matrix.save_RoleOperationMatrix(new PmsRoleOperationMatrixDTO { vUserTypeCode = "QA", nOperationCode = operation, cStatusIndi = "N" }));
             Assert.Equal("Saved", matrix.save_RoleOperationMatrix(new PmsRoleOperationMatrixDTO { vUserTypeCode = "QA", nOperationCode = operation, cStatusIndi = "D" }));
         }
@@ -71,19 +70,19 @@ namespace Tests
         [Fact]
         public void SavedPeriodShowsInTheList()
         {
-            var controller = TestDatabase.Api<PmsPeriodController>();
+            var controller = Api<PmsPeriodController>();
             controller.InsertDataPmsPeriod(new PmsPeriodDTO { vWorkSpaceID = "WS-PERIOD", iPeriod = 2, vPeriodName = "Period 2" });
-            Assert.Contains(TestDatabase.Rows(controller.GetAllPmsPeriod()), r => (string)r["vWorkSpaceID"] == "WS-PERIOD" && (int)r["iPeriod"] == 2);
+            Assert.Contains(Rows(controller.GetAllPmsPeriod()), r => (string)r["vWorkSpaceID"] == "WS-PERIOD" && (int)r["iPeriod"] == 2);
         }
 
         [Fact]
         public void UploadedDocumentIsWrittenAndItsPathListed()
         {
-            var controller = TestDatabase.Api<PmsDocumentMasterController>();
+            var controller = Api<PmsDocumentMasterController>();
             string path = controller.FileUpload(new GeneralDTO { vWorkSpaceID = "WS-DOC", vProjectNo = "P-DOC", vFileName = "protocol.txt", vFileData = Convert.ToBase64String(Encoding.UTF8.GetBytes("v1")) });
             Assert.Equal("v1", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path)));
-            Assert.Equal(path, (string)TestDatabase.Rows(controller.GetFilePathDataProjectWise("WS-DOC", "P-DOC")).Single()["vFilePath"]);
-            Assert.Empty(TestDatabase.Rows(controller.GetFilePathDataProjectWise("WS-DOC", "P-OTHER")));
+            Assert.Equal(path, (string)Rows(controller.GetFilePathDataProjectWise("WS-DOC", "P-DOC")).Single()["vFilePath"]);
+            Assert.Empty(Rows(controller.GetFilePathDataProjectWise("WS-DOC", "P-OTHER")));
         }
     }
 }

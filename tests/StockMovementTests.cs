@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using Utility_LCS;
 using Xunit;
+using static Tests.TestDatabase;
 
 namespace Tests
 {
@@ -19,36 +20,36 @@ namespace Tests
         [Fact]
         public void TransferSeesTheStockThatIsLeftAndItsMovements()
         {
-            var locations = TestDatabase.Api<PmsStorageLocationController>();
+            var locations = Api<PmsStorageLocationController>();
             int from = int.Parse(locations.InsertEditPmsStorageLocation(new PmsStorageLocationDTO { vStorageLocationName = "From", vLocationCode = "FR", cActiveFlag = "Y" }));
             int to = int.Parse(locations.InsertEditPmsStorageLocation(new PmsStorageLocationDTO { vStorageLocationName = "To", vLocationCode = "TO", cActiveFlag = "Y" }));
-            var types = TestDatabase.Api<PmsStorageTypeController>();
+            var types = Api<PmsStorageTypeController>();
             types.InsertEditStorageType(new PmsStorageTypeDTO { vStorageTypeName = "Deep freezer", nStorageLocationNo = from });
             types.InsertEditStorageType(new PmsStorageTypeDTO { vStorageTypeName = "Deep freezer", nStorageLocationNo = to });
-            string typeId = TestDatabase.Rows(types.GetStoragetype(from.ToString())).Single()["nStorageTypeId"].ToString();
-            var controller = TestDatabase.Api<PmsProductInterStorageTransferController>();
-            Assert.Equal(new[] { to }, TestDatabase.Rows(controller.GetToStorageLocationName(typeId, "FR")).Select(r => (int)r["nStorageLocationNo"]));
+            string typeId = Rows(types.GetStoragetype(from.ToString())).Single()["nStorageTypeId"].ToString();
+            var controller = Api<PmsProductInterStorageTransferController>();
+            Assert.Equal(new[] { to }, Rows(controller.GetToStorageLocationName(typeId, "FR")).Select(r => (int)r["nStorageLocationNo"]));
 
-            int product = int.Parse(TestDatabase.Api<PmsStudyProductController>().InsertDataStudyProduct(new PmsStudyProductDTO { vWorkSpaceID = "WS-MV", vProductName = "Drug M" }));
-            int batch = int.Parse(TestDatabase.Api<PmsProductBatchController>().InsertEditPmsProductBatch(new PmsProductBatchDTO { nProductNo = product, vWorkSpaceID = "WS-MV", vBatchLotNo = "M1" }));
-            int receipt = TestDatabase.AddReceipt("WS-MV", product, batch, from, 20);
+            int product = int.Parse(Api<PmsStudyProductController>().InsertDataStudyProduct(new PmsStudyProductDTO { vWorkSpaceID = "WS-MV", vProductName = "Drug M" }));
+            int batch = int.Parse(Api<PmsProductBatchController>().InsertEditPmsProductBatch(new PmsProductBatchDTO { nProductNo = product, vWorkSpaceID = "WS-MV", vBatchLotNo = "M1" }));
+            int receipt = AddReceipt("WS-MV", product, batch, from, 20);
             Move(receipt, "Transfer", 5);
             Move(receipt, "QC", 2);
 
-            Assert.Equal("Drug M", (string)TestDatabase.Rows(controller.GetProductName("WS-MV")).Single()["vProductName"]);
-            Assert.Equal("M1", (string)TestDatabase.Rows(controller.GetBatchLotNo(product.ToString(), "WS-MV")).Single()["vBatchLotNo"]);
-            Assert.Equal(2, TestDatabase.Rows(controller.GetToolTipData(receipt.ToString())).Count);
-            Assert.Equal(13, (long)TestDatabase.Rows(controller.ProductInterStorageTransferData(new ProjectDetailDTO { vWorkSpaceID = "WS-MV", nStorageLocationNo = from })).Single()["iAvailableQty"]);
-            Assert.Equal(5, (int)TestDatabase.Rows(controller.ProductInterStorageTransferPrint(new PrintDTO { vWorkSpaceID = "WS-MV", vRefDocumentNo = "DOC-1" })).Single()["iQty"]);
+            Assert.Equal("Drug M", (string)Rows(controller.GetProductName("WS-MV")).Single()["vProductName"]);
+            Assert.Equal("M1", (string)Rows(controller.GetBatchLotNo(product.ToString(), "WS-MV")).Single()["vBatchLotNo"]);
+            Assert.Equal(2, Rows(controller.GetToolTipData(receipt.ToString())).Count);
+            Assert.Equal(13, (long)Rows(controller.ProductInterStorageTransferData(new ProjectDetailDTO { vWorkSpaceID = "WS-MV", nStorageLocationNo = from })).Single()["iAvailableQty"]);
+            Assert.Equal(5, (int)Rows(controller.ProductInterStorageTransferPrint(new PrintDTO { vWorkSpaceID = "WS-MV", vRefDocumentNo = "DOC-1" })).Single()["iQty"]);
             var ofReceipt = new PmsStudyProductReceiptDTO { nReceiptNo = receipt };
             Assert.Equal("13", controller.CheckAvailableStock(ofReceipt));
             Assert.Equal("Box", controller.UnitDetail(ofReceipt));
 
-            var quality = TestDatabase.Api<PmsQualityCheckMovementController>();
-            Assert.Equal(2, (int)TestDatabase.Rows(quality.QualityMovementData(new ProjectDetailDTO { vWorkSpaceID = "WS-MV" })).Single()["iQty"]);
+            var quality = Api<PmsQualityCheckMovementController>();
+            Assert.Equal(2, (int)Rows(quality.QualityMovementData(new ProjectDetailDTO { vWorkSpaceID = "WS-MV" })).Single()["iQty"]);
             Assert.Equal("N", quality.CheckIsQAReviewDone(ofReceipt));
 
-            var returns = TestDatabase.Api<PmsProductReturnController>();
+            var returns = Api<PmsProductReturnController>();
             var review = new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "qa-pass", sessionPass = Utilities.EncryptPassword("qa-pass") };
             Assert.Equal("error", returns.InsertPmsProductReturnDtlQA(new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "wrong", sessionPass = review.sessionPass }));
             Assert.Equal("N", controller.CheckIsQAReviewDone(ofReceipt));
@@ -61,15 +62,15 @@ namespace Tests
         [Fact]
         public void DispatchesAreSelectedByProjectAndDate()
         {
-            var controller = TestDatabase.Api<PmsProductDispatchController>();
-            Assert.Contains(TestDatabase.Rows(controller.GetDocTypeCode()), r => (string)r["vDocTypeCode"] == "DC");
-            Move(TestDatabase.AddReceipt("WS-DSP", 0, 0, 1, 9), "Dispatch", 4);
+            var controller = Api<PmsProductDispatchController>();
+            Assert.Contains(Rows(controller.GetDocTypeCode()), r => (string)r["vDocTypeCode"] == "DC");
+            Move(AddReceipt("WS-DSP", 0, 0, 1, 9), "Dispatch", 4);
             var today = System.DateTime.Today;
-            Assert.Equal(4, (int)TestDatabase.Rows(controller.ProductDispatchData(new ProjectDispatchDTO { vWorkSpaceID = "WS-DSP", dFromDate = today, dToDate = today })).Single()["iQty"]);
-            Assert.Empty(TestDatabase.Rows(controller.ProductDispatchData(new ProjectDispatchDTO { vWorkSpaceID = "WS-DSP", dFromDate = today.AddDays(1) })));
+            Assert.Equal(4, (int)Rows(controller.ProductDispatchData(new ProjectDispatchDTO { vWorkSpaceID = "WS-DSP", dFromDate = today, dToDate = today })).Single()["iQty"]);
+            Assert.Empty(Rows(controller.ProductDispatchData(new ProjectDispatchDTO { vWorkSpaceID = "WS-DSP", dFromDate = today.AddDays(1) })));
 
-            TestDatabase.Api<PmsSiteMasterController>().save_SiteMaster(new PmsSiteMasterDTO { vSiteName = "Site D", vWorkSpaceID = "WS-DSP" });
-            var sendTo = (DataSet)TestDatabase.Value(controller.ProjectNoAndSendTo(new ProjectDispatchDTO { vWorkSpaceID = "WS-DSP" }));
+            Api<PmsSiteMasterController>().save_SiteMaster(new PmsSiteMasterDTO { vSiteName = "Site D", vWorkSpaceID = "WS-DSP" });
+            var sendTo = (DataSet)Value(controller.ProjectNoAndSendTo(new ProjectDispatchDTO { vWorkSpaceID = "WS-DSP" }));
             Assert.Equal("Site D", sendTo.Tables[1].Rows[0]["vSiteName"]);
         }
     }

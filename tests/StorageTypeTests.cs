@@ -3,6 +3,7 @@ using Newtonsoft.Json.Linq;
 using Services_ELROLIA.Controllers;
 using Services_LCS.Controllers;
 using Xunit;
+using static Tests.TestDatabase;
 
 namespace Tests
 {
@@ -18,20 +19,20 @@ namespace Tests
         [Fact]
         public void SaveEditListAndAuditTrail()
         {
-            var controller = TestDatabase.Api<PmsStorageTypeController>();
+            var controller = Api<PmsStorageTypeController>();
             Assert.Equal("Inserted", controller.InsertEditStorageType(new PmsStorageTypeDTO { vStorageTypeName = "Cold room", nStorageLocationNo = 7, iModifyBy = 1 }));
             Assert.Equal("Inserted", controller.InsertEditStorageType(new PmsStorageTypeDTO { vStorageTypeName = "Freezer", nStorageLocationNo = 7, iModifyBy = 1 }));
-            var list = TestDatabase.Rows(controller.GetStoragetype("7"));
+            var list = Rows(controller.GetStoragetype("7"));
             Assert.Equal(2, list.Count);
             int id = (int)list[0]["nStorageTypeId"];
 
             Assert.Equal("Updated", controller.InsertEditStorageType(new PmsStorageTypeDTO { nStorageTypeId = id, vStorageTypeName = "Cold room 2-8", nStorageLocationNo = 7, iModifyBy = 2 }));
-            Assert.Equal("Cold room 2-8", (string)TestDatabase.Rows(controller.GetStoragetype("7"))[0]["vStorageTypeName"]);
+            Assert.Equal("Cold room 2-8", (string)Rows(controller.GetStoragetype("7"))[0]["vStorageTypeName"]);
 
-            var audit = TestDatabase.Rows(controller.GetStorageTypeAuditTrail(id.ToString()));
+            var audit = Rows(controller.GetStorageTypeAuditTrail(id.ToString()));
             Assert.Equal(new[] { "Cold room", "Cold room 2-8" }, new[] { (string)audit[0]["vStorageTypeName"], (string)audit[1]["vStorageTypeName"] });
             Assert.Equal(2, (int)audit[1]["iModifyBy"]);
-            Assert.Empty(TestDatabase.Rows(controller.GetStoragetype("8")));
+            Assert.Empty(Rows(controller.GetStoragetype("8")));
         }
     }
 }

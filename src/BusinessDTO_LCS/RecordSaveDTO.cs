@@ -136,6 +136,7 @@ namespace BusinessDTO_LCS
         public string vRandomizationNo { get; set; }
         public string vInitials { get; set; }
         public DateTime? dScreeningDate { get; set; }
+        public string vVisitName { get; set; }
         public string cStatusIndi { get; set; }
         public int iModifyBy { get; set; }
     }

@@ -192,7 +192,7 @@ CREATE TABLE UserTypeMst (
   vUserTypeCode VARCHAR(20) PRIMARY KEY,
   vUserTypeName VARCHAR(100)
 );
-INSERT INTO UserTypeMst VALUES ('ADM', 'Administrator'), ('PHA', 'Pharmacist'), ('QA', 'Quality Assurance');
+INSERT INTO UserTypeMst VALUES ('ADM', 'Administrator'), ('PHA', 'Pharmacist'), ('QA', 'Quality Assurance'), ('PI', 'Principal Investigator'), ('PM', 'Project Manager');
 
 -- the user to log in with: admin / Admin@123 (the password stored as Utilities.EncryptPassword stores it)
 INSERT INTO Pms_UserMst (vUserName, vLoginPass, vUserTypeCode, vDeptName, vEmailId, vPhoneNo, vUserRole, isMFASms, isMFAEmail)
@@ -521,3 +521,34 @@ CREATE TABLE PmsSetProjectMst (
   nStorageLocationNo INT,
   dModifyOn DATETIME
 );
+CREATE TABLE WorkspaceSubjectMst_Audit (nAuditNo INT AUTO_INCREMENT PRIMARY KEY) SELECT * FROM WorkspaceSubjectMst LIMIT 0;
+
+-- the views of clsViewName, over the tables that the saves write
+CREATE VIEW View_RandomizationDetail AS SELECT * FROM RandomizationDetail;
+CREATE VIEW View_StudyMst AS SELECT * FROM PmsStudyMst;
+CREATE VIEW View_StudyProductMst AS SELECT * FROM PmsStudyProductMst;
+CREATE VIEW View_StudyProductKitTypeMst AS SELECT * FROM StudyProductKitTypeMst;
+CREATE VIEW View_StudyProductDesignMst AS SELECT * FROM StudyProductDesignMst;
+CREATE VIEW View_StudyProductMinInventoryDtl AS SELECT * FROM StudyProductMinInventoryDtl;
+CREATE VIEW View_StudyProductKitCreationDtl AS SELECT * FROM StudyProductKitCreationDtl;
+CREATE VIEW View_StudyProductLabelCreationDtl AS SELECT * FROM StudyProductLabelCreationDtl;
+CREATE VIEW View_StudyProductDispensingDtl AS SELECT * FROM StudyProductKitDispensingDtl;
+CREATE VIEW View_DosingDetail AS SELECT * FROM PmsDosingDetail;
+CREATE VIEW View_WorkspaceSubjectMst AS SELECT * FROM WorkspaceSubjectMst;
+CREATE VIEW View_WorkspaceSubjectMstForPatientRegistration AS SELECT * FROM WorkspaceSubjectMst WHERE vRandomizationNo IS NULL;
+CREATE VIEW View_WorkSpaceNodeDetail AS SELECT DISTINCT vWorkSpaceID, iPeriod, iNodeId, vActivityName FROM PmsDosingDetail;
+CREATE VIEW View_BarCodeKitBox AS SELECT nKitCreationNo, vWorkSpaceID, vKitNo, nKitTypeNo, nProductNo, nStudyProductBatchNo, vStorageArea FROM StudyProductKitCreationDtl;
+CREATE VIEW View_StudyProductKitCreationSubDtl AS
+  SELECT k.*, p.vProductName, b.vBatchLotNo, b.dExpDate FROM StudyProductKitCreationDtl k
+  LEFT JOIN PmsStudyProductMst p ON p.nProductNo = k.nProductNo LEFT JOIN PmsStudyProductBatchMst b ON b.nStudyProductBatchNo = k.nStudyProductBatchNo;
+CREATE VIEW View_StudyProductKitDesc AS
+  SELECT k.*, t.vKitTypeName FROM StudyProductKitCreationDtl k LEFT JOIN StudyProductKitTypeMst t ON t.nKitTypeNo = k.nKitTypeNo;
+CREATE VIEW View_StudyProductKitTypeMapping AS
+  SELECT m.*, t.vKitTypeName, p.vProductName FROM StudyProductKitTypeMapping m
+  LEFT JOIN StudyProductKitTypeMst t ON t.nKitTypeNo = m.nKitTypeNo LEFT JOIN PmsStudyProductMst p ON p.nProductNo = m.nProductNo;
+CREATE VIEW View_PatientRandomization AS
+  SELECT s.*, r.vRandomizationCode, r.vTreatmentType FROM WorkspaceSubjectMst s
+  LEFT JOIN RandomizationDetail r ON r.vWorkSpaceID = s.vWorkSpaceID AND r.vSubjectId = s.vSubjectId;
+CREATE VIEW View_GetCodeUnblindData AS
+  SELECT r.vWorkSpaceID, r.vSubjectId, r.vRandomizationCode, r.vTreatmentType, r.nProductTypeID, t.vProductType FROM RandomizationDetail r
+  LEFT JOIN PmsProductTypeMst t ON t.nProductTypeID = r.nProductTypeID;

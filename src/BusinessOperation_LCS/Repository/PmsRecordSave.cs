@@ -101,7 +101,9 @@ namespace BusinessOperation_LCS.Repository
 
         public DataTable Save_SubjectMaster(PMSRandomizationDTO ObjPMSRandomizationDTO)
         {
-            return DataAccess.InsertRows(clsTableName.WorkspaceSubjectMst, new[] { ObjPMSRandomizationDTO });
+            DataTable subject = DataAccess.InsertRows(clsTableName.WorkspaceSubjectMst, new[] { ObjPMSRandomizationDTO });
+            DataAccess.SaveAudit(clsTableName.WorkspaceSubjectMst, "nSubjectMstNo", subject.Rows[0]["nSubjectMstNo"]);
+            return subject;
         }
 
         /// <summary>Allocates the first active kit of the project (of the kit type, where named) that no subject has to the subject's visit; returns it.</summary>

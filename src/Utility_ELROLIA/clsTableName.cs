@@ -1,0 +1,4 @@
+namespace Utility_ELROLIA
+{
+    public class clsTableName : Utility_LCS.clsTableName { }
+}
