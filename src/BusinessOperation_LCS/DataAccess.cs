@@ -62,7 +62,7 @@ namespace BusinessOperation_LCS
         /// </summary>
         public static DataTable InsertRows(string table, IEnumerable<object> rows)
         {
-            DataColumnCollection columns = ExecuteDataTable("SELECT * FROM " + Name(table) + " LIMIT 0").Columns;
+            DataColumnCollection columns = Columns(table);
             List<string> keys = new List<string> { "NULL" };
             foreach (object row in rows)
             {
@@ -72,6 +72,12 @@ namespace BusinessOperation_LCS
                 keys.Add(ExecuteScalar("INSERT INTO " + table + " (" + string.Join(", ", values.Keys) + ") VALUES (@" + string.Join(", @", values.Keys) + "); SELECT LAST_INSERT_ID();", values).ToString());
             }
             return ExecuteDataTable("SELECT * FROM " + table + " WHERE " + columns[0].ColumnName + " IN (" + string.Join(", ", keys) + ")");
+        }
+
+        /// <summary>The columns of a table; a master's first column is its key.</summary>
+        public static DataColumnCollection Columns(string table)
+        {
+            return ExecuteDataTable("SELECT * FROM " + Name(table) + " LIMIT 0").Columns;
         }
 
         /// <summary>The rows of a DataTable as column/value dictionaries.</summary>

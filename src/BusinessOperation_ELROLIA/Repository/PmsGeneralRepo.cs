@@ -30,8 +30,7 @@ namespace BusinessOperation_ELROLIA.Repository
         /// <summary>The saved versions of a master's record; a master's key is its table's first column.</summary>
         public DataTable GetAuditTrail(AuditTrailDTO ObjAuditTrailDTO)
         {
-            string table = DataAccess.Name(ObjAuditTrailDTO.vTableName);
-            return DataAccess.GetAudit(table, DataAccess.ExecuteDataTable("SELECT * FROM " + table + " LIMIT 0").Columns[0].ColumnName, ObjAuditTrailDTO.vRecordNo);
+            return DataAccess.GetAudit(ObjAuditTrailDTO.vTableName, DataAccess.Columns(ObjAuditTrailDTO.vTableName)[0].ColumnName, ObjAuditTrailDTO.vRecordNo);
         }
 
         public DataTable ReasonDescRepo(PmsReasonMstDTO objPmsReasonMstDTO)
