@@ -3,6 +3,7 @@ using BusinessOperation_LCS;
 using Services_ELROLIA.Controllers;
 using Services_LCS.Controllers;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using static Tests.TestDatabase;
 
@@ -45,6 +46,8 @@ namespace Tests
             Assert.Equal(4, controller.DispatchDetails(stock).Rows[0]["iQty"]);
             Assert.Equal(3, Rows(controller.QuantityAllocation(stock))[0]["nStorageLocationNo"].ToObject<int>());
             Assert.Equal("0", controller.QtyDetail(new PmsStudyProductReceiptDTO { vWorkSpaceID = "WS-QT", nProductNo = 9 }));
+            Assert.Equal(new[] { 1, 0 }, new[] { 8, 9 }.Select(p => controller.RefDocumentNo(new ProjectDetailDTO { vWorkSpaceID = "WS-QT", nProductNo = p }).Rows.Count));
+            Assert.Equal("0", controller.QtyDetailForProductTransfer(new PmsStudyProductReceiptDTO { vWorkSpaceID = "WS-QT", vRefDocumentNo = "DOC-X" }));
             int transfer = (int)Rows(controller.Proc_GetTransferQtyForReceipt(stock))[0]["nMovementNo"];
             Assert.Equal("Y", (string)Rows(controller.CheckSameUserTransaction(new SameUserTransaction { nTransactionNo = transfer, iUserId = 71 }))[0]["cIsSameUser"]);
             Assert.Equal("N", (string)Rows(controller.CheckSameUserTransaction(new SameUserTransaction { nTransactionNo = transfer, iUserId = 72 }))[0]["cIsSameUser"]);

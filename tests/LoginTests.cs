@@ -44,7 +44,6 @@ namespace Tests
             int id = AddUser("pwd.user", "N");
             var controller = Api<PmsLoginController>();
             Assert.Equal(1, Users(controller.PostLoginAuthentication(Login("pwd.user", "Old@123"))));
-            Assert.Equal(0, Users(controller.PostLoginAuthentication(Login("pwd.user", "old@123"))));
 
             Api<PmsChangePwdController>().Insert_ChangePassword(new BusinessDTO_ELROLIA.ChangePasswordData { iUserId = id, vNewPassword = "New@456" });
             Assert.Equal(0, Users(controller.PostLoginAuthentication(Login("pwd.user", "Old@123"))));

@@ -30,8 +30,10 @@ namespace Tests
         public void VisitsOfASubjectAreFollowedCancelledAndAudited()
         {
             var save = Api<PmsRecordSaveController>();
-            save.Save_SubjectMaster(new LCS.PMSRandomizationDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7" });
-            save.Save_DosingDetail(new List<LCS.IMPDispensePlanDTO> { new LCS.IMPDispensePlanDTO { vWorkSpaceID = "WS-VS", vActivityName = "V1", iDayNo = 1 }, new LCS.IMPDispensePlanDTO { vWorkSpaceID = "WS-VS", vActivityName = "V2", iDayNo = 8 } });
+            var saved = save.Save_SubjectMaster(new LCS.PMSRandomizationDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7" });
+            Assert.Equal(saved.Rows[0][0], save.Save_SubjectMaster(new LCS.PMSRandomizationDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7", vInitials = "AB" }).Rows[0][0]);
+            save.Save_DosingDetail(new List<LCS.IMPDispensePlanDTO> { new LCS.IMPDispensePlanDTO { vWorkSpaceID = "WS-VS", vActivityName = "V1", iPeriod = 1, iDayNo = 1 },
+                new LCS.IMPDispensePlanDTO { vWorkSpaceID = "WS-VS", vActivityName = "V3", iPeriod = 2, iDayNo = 1 }, new LCS.IMPDispensePlanDTO { vWorkSpaceID = "WS-VS", vActivityName = "V2", iPeriod = 1, iDayNo = 8 } });
             var controller = Api<PmsRecordFetchController>();
             var subject = new PMSRandomizationDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7", vVisitName = "V1" };
             Func<string> next = () => (string)Rows(controller.Proc_GetNextVisitName(subject))[0]["vVisitName"];
@@ -39,11 +41,14 @@ namespace Tests
             save.Save_StudyProductKitDispensingDtl(new List<LCS.StudyProductKitCreationDTO> { new LCS.StudyProductKitCreationDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7", vVisitName = "V1", vKitNo = "K7" } });
             Assert.Equal("V2", next());
             Assert.Equal("K7", (string)Rows(controller.Proc_GetPreviousVisitData(subject))[0]["vKitNo"]);
+            Func<int> dispensed = () => Rows(Api<PmsGeneralController>().DispensedKitNoVisitWise(new StudyProductKitCreationDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7" })).Count;
+            Assert.Equal(1, dispensed());
             Assert.Equal("Cancelled", controller.Proc_CancelPatientVisit(subject));
+            Assert.Equal(0, dispensed());
             Assert.Equal("V1", next());
             Assert.Throws<System.Web.Http.HttpResponseException>(() => controller.Proc_CancelPatientVisit(subject));
-            Assert.Single(controller.ScreeningAuditTrail(new AuditTrailScreeningDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7" }).Rows);
-            Assert.Equal(2, ((DataSet)Value(controller.GetVisitMappingProjectWise("WS-VS"))).Tables[0].Rows.Count);
+            Assert.Equal(2, controller.ScreeningAuditTrail(new AuditTrailScreeningDTO { vWorkSpaceID = "WS-VS", vSubjectId = "S7" }).Rows.Count);
+            Assert.Equal(3, ((DataSet)Value(controller.GetVisitMappingProjectWise("WS-VS"))).Tables[0].Rows.Count);
         }
 
         [Fact]

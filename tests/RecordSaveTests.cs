@@ -5,6 +5,7 @@ using Services_LCS.Controllers;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Xunit;
 using static Tests.TestDatabase;
 
@@ -30,7 +31,7 @@ namespace Tests
         }
 
         [Fact]
-        public void KitSetUpAndTreatmentTypesAreSaved()
+        public void KitSetUpTreatmentTypesAndParentStudyAreSaved()
         {
             var controller = Api<PmsRecordSaveController>();
             var kitTypes = controller.Save_KitType(new List<KiTypeDTO> { new KiTypeDTO { vWorkSpaceID = "WS-KT", vKitTypeName = "Blister" }, new KiTypeDTO { vWorkSpaceID = "WS-KT", vKitTypeName = "Bottle" } });
@@ -42,7 +43,12 @@ namespace Tests
 
             controller.Save_TreatmentTypeMapping(new List<TreatmentTypeMappingDTO> { new TreatmentTypeMappingDTO { vWorkSpaceID = "WS-KT", vTreatmentType = "A", nProductTypeID = 1 } });
             controller.Update_TreatmentTypeMapping(new ExecuteDataTable { Filter_1 = new Dictionary<string, string> { ["vWorkSpaceID"] = "WS-KT" }, Values_1 = new Dictionary<string, string> { ["nProductTypeID"] = "2" } });
-            Assert.Equal(2, Scalar("SELECT nProductTypeID FROM StudyProductTreatmentTypeMapping WHERE vWorkSpaceID = 'WS-KT'"));
+            var audit = Api<Services_ELROLIA.Controllers.PmsRecordFetchController>().Proc_GetTreatmentTypeMappingAuditTrail(new BusinessDTO_ELROLIA.TreatmentTypeMappingDTO { vWorkSpaceID = "WS-KT" });
+            Assert.Equal(new[] { 1, 2 }, Rows(audit.Tables[0]).Select(r => (int)r["nProductTypeID"]));
+
+            Api<PmsStudyMasterController>().save_StudyMaster(new PmsStudyMasterDTO { vWorkSpaceID = "WS-PARENT", vProjectNo = "PARENT" });
+            Api<PmsStudyMasterController>().save_StudyMaster(new PmsStudyMasterDTO { vWorkSpaceID = "WS-CHILD", vParentWorkSpaceID = "WS-PARENT" });
+            Assert.Equal("PARENT", controller.Proc_GetParentStudy(new PmsStudyMasterDTO { vWorkSpaceID = "WS-CHILD" }).Tables[0].Rows[0]["vProjectNo"]);
         }
 
         [Fact]
@@ -50,6 +56,7 @@ namespace Tests
         {
             var controller = Api<PmsRecordSaveController>();
             Assert.Equal("3", controller.Insert_ProductKitDataAfterGRN(new PmsStudyProductReceiptDTO { nReceiptNo = AddReceipt("WS-KIT", 1, 1, 1, 3) }));
+            Assert.Equal("0", controller.Insert_ProductKitDataAfterGRN(new PmsStudyProductReceiptDTO { nReceiptNo = AddReceipt("WS-KIT", 1, 1, 1, 0) }));
             Assert.Equal("1", controller.Save_StudyProductKitCreationDtl(new List<StudyProductKitCreationDTO> { new StudyProductKitCreationDTO { vWorkSpaceID = "WS-KIT", vKitNo = "KX-1", iKitNo = "", nProductTypeID = "" } }));
             string rows = JsonConvert.SerializeObject(DataAccess.ExecuteDataTable("SELECT * FROM StudyProductKitCreationDtl WHERE vKitNo = 'KX-1'"));
             Assert.Equal("1", controller.Save_StudyProductKitCreationDtl_convet(new JsonString { jsondata = rows.Replace("KX-1", "KX-2") }));
@@ -67,15 +74,6 @@ namespace Tests
             Assert.Equal("KX-2", controller.Save_StudyProductKitDispensingDtl(new List<StudyProductKitCreationDTO> { allocation }).Tables[0].Rows[0]["vKitNo"]);
             Assert.Equal("1", controller.Save_StudyProductLabelCreationDtl(new List<DTOStudyProductLabel> { new DTOStudyProductLabel { vWorkSpaceID = "WS-KIT", vLabelNo = "L-1" } }));
             Assert.Equal(2, controller.Save_DosingDetail(new List<IMPDispensePlanDTO> { new IMPDispensePlanDTO { vWorkSpaceID = "WS-KIT", iPeriod = 1 }, new IMPDispensePlanDTO { vWorkSpaceID = "WS-KIT", iPeriod = 2 } }).Tables[0].Rows.Count);
-        }
-
-        [Fact]
-        public void ParentStudyIsFound()
-        {
-            var studies = Api<PmsStudyMasterController>();
-            studies.save_StudyMaster(new PmsStudyMasterDTO { vWorkSpaceID = "WS-PARENT", vProjectNo = "PARENT" });
-            studies.save_StudyMaster(new PmsStudyMasterDTO { vWorkSpaceID = "WS-CHILD", vParentWorkSpaceID = "WS-PARENT" });
-            Assert.Equal("PARENT", Api<PmsRecordSaveController>().Proc_GetParentStudy(new PmsStudyMasterDTO { vWorkSpaceID = "WS-CHILD" }).Tables[0].Rows[0]["vProjectNo"]);
         }
     }
 }

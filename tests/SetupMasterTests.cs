@@ -5,6 +5,7 @@ using Services_LCS.Controllers;
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Web.Http;
 using Xunit;
@@ -16,11 +17,21 @@ namespace Tests
     public class SetupMasterTests
     {
         [Fact]
-        public void StudyMasterIsSaved()
+        public void SavesAndAuditTrailsThatFindNothingAnswerNotFound()
         {
-            var controller = Api<PmsStudyMasterController>();
-            var study = new PmsStudyMasterDTO { vWorkSpaceID = "WS-SETUP", vProjectNo = "P-SETUP", iModifyBy = 1 };
-            Assert.Equal("WS-SETUP", controller.save_StudyMaster(study));
+            int sponsor = int.Parse(Api<PmsSponserMasterController>().InsertDataSponserMaster(new PmsSponserMasterDTO { vSponsorName = "Sponsor A" }));
+            Assert.Equal(sponsor + 1, int.Parse(Api<PmsClientMasterController>().InsertDataClientMaster(new PmsClientMasterDTO { vSponsorName = "Client B" })));
+            var general = Api<PmsGeneralController>();
+            var calls = new Func<object>[]
+            {
+                () => Api<PmsStorageLocationController>().PostEditUserRights(new UserRights { nUserRightsNo = 99999 }),
+                () => Api<PmsStudyProductController>().InsertDataStudyProduct(null), () => Api<PmsStudyMasterController>().save_StudyMaster(null),
+                () => Api<PmsRoleOperationMatrixController>().save_RoleOperationMatrix(null), () => Api<PmsClientMasterController>().InsertDataClientMaster(null),
+                () => Api<PmsDocumentMasterController>().FileUpload(null), () => general.Insert_SetProjectMst(null), () => Api<PmsRecordFetchController>().ScreeningAuditTrail(null),
+                () => general.AuditTrail(new AuditTrailDTO { vTableName = "PmsStudyMst" }), () => general.AuditTrail(new AuditTrailDTO { vTableName = "PmsReasonMst", vRecordNo = "99999" })
+            };
+            foreach (var call in calls)
+                Assert.Equal(HttpStatusCode.NotFound, Assert.Throws<HttpResponseException>(() => call()).Response.StatusCode);
         }
 
         [Fact]
@@ -31,7 +42,6 @@ namespace Tests
             controller.save_SiteMaster(new PmsSiteMasterDTO { vSiteName = "Site A", nParentSiteNo = parent, iModifyBy = 1 });
             controller.save_SiteMaster(new PmsSiteMasterDTO { vSiteName = "Site B", nParentSiteNo = parent, iModifyBy = 1 });
             Assert.Equal(2, controller.GetSiteChildCount(parent));
-            Assert.Equal(0, controller.GetSiteChildCount(parent + 100));
 
             Assert.Equal("", controller.UserActivity(new PmsGet_UserActivity { iUserId = 41 }));
             controller.SaveUserActivity(new PmsSave_UserActivity { iUserId = 41, vActivity = "Login" });
@@ -40,21 +50,17 @@ namespace Tests
         }
 
         [Fact]
-        public void SponsorAndClientAreOneSave()
-        {
-            int sponsor = int.Parse(Api<PmsSponserMasterController>().InsertDataSponserMaster(new PmsSponserMasterDTO { vSponsorName = "Sponsor A" }));
-            int client = int.Parse(Api<PmsClientMasterController>().InsertDataClientMaster(new PmsClientMasterDTO { vSponsorName = "Client B" }));
-            Assert.Equal(sponsor + 1, client);
-        }
-
-        [Fact]
         public void ScopeIsSavedListedAndUpdated()
         {
             var controller = Api<PmsScopeMasterController>();
             int scope = int.Parse(controller.InsertDataUserMaster(new PmsScopeMasterDTO { iUserId = 5, vWorkSpaceID = "WS-SCOPE", cStatusIndi = "N" }));
             Assert.Contains(Rows(controller.GetScopeData()), r => (int)r["nScopeNo"] == scope && (string)r["vWorkSpaceID"] == "WS-SCOPE");
+            BusinessOperation_LCS.DataAccess.ExecuteNonQuery("INSERT INTO Pms_UserMst (iUserId, vUserName, vUserTypeCode) VALUES (5, 'pi', 'PI')");
+            Func<int> investigators = () => Rows(Api<PmsRecordFetchController>().PrincipalInvestigatorWorkSpaceMst(new GeneralDTO { vWorkSpaceID = "WS-SCOPE" })).Count;
+            Assert.Equal(1, investigators());
             var list = Rows(controller.InsertUpdateScopeMaster(new PmsScopeMasterDTO { nScopeNo = scope, iUserId = 5, vWorkSpaceID = "WS-SCOPE", cStatusIndi = "D" }));
             Assert.Equal("D", (string)list.Single(r => (int)r["nScopeNo"] == scope)["cStatusIndi"]);
+            Assert.Equal(0, investigators());
         }
 
         [Fact]

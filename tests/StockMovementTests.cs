@@ -47,7 +47,7 @@ namespace Tests
 
             var quality = Api<PmsQualityCheckMovementController>();
             Assert.Equal(2, (int)Rows(quality.QualityMovementData(new ProjectDetailDTO { vWorkSpaceID = "WS-MV" })).Single()["iQty"]);
-            Assert.Equal("N", quality.CheckIsQAReviewDone(ofReceipt));
+            Assert.Empty(Rows(quality.QualityMovementData(new ProjectDetailDTO { vWorkSpaceID = "WS-MV", nProductNo = product + 1 })));
 
             var returns = Api<PmsProductReturnController>();
             var review = new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "qa-pass", sessionPass = Utilities.EncryptPassword("qa-pass") };

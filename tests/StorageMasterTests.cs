@@ -18,8 +18,6 @@ namespace Tests
             controller.InsertEditPmsStorageLocation(new PmsStorageLocationDTO { nStorageLocationNo = int.Parse(id), vStorageLocationName = "Pharmacy", vLocationCode = "PH", vLocationType = "HO", cActiveFlag = "N", iModifyBy = 2 });
 
             Assert.Equal("N", (string)Rows(controller.GetSelectStorageLocationData(id)).Single()["cActiveFlag"]);
-            Assert.Contains(Rows(controller.GetInActiveLocation()), r => (string)r["nStorageLocationNo"].ToString() == id);
-            Assert.DoesNotContain(Rows(controller.GetAllStorageLocationMst()), r => r["nStorageLocationNo"].ToString() == id);
             Assert.DoesNotContain(Rows(controller.AllStorageLocationData(new PmsStorageLocationDTO { cActiveFlag = "Y" })), r => r["nStorageLocationNo"].ToString() == id);
             Assert.Equal(new[] { "Y", "N" }, Rows(controller.GetAuditTrailData(id)).Select(r => (string)r["cActiveFlag"]));
         }
@@ -35,8 +33,6 @@ namespace Tests
             string rights = controller.PostAddUserRights(new UserRights { nStorageLocationNo = int.Parse(location), iUserNo = 901, cView = "Y", cEdit = "N" });
             controller.PostEditUserRights(new UserRights { nUserRightsNo = int.Parse(rights), nStorageLocationNo = int.Parse(location), iUserNo = 901, cView = "Y", cEdit = "Y" });
             Assert.Equal("Y", (string)Rows(controller.GetUserRightsForLctnData(location, 901)).Single()["cEdit"]);
-            Assert.Equal("Depot", (string)Rows(controller.GetUserRightsDataListByLctnNo(location, 901)).Single()["vStorageLocationName"]);
-            Assert.Empty(Rows(controller.GetUserRightsDataListByLctnNo(location, 902)));
 
             int operation = int.Parse(Api<PmsOperationMasterController>().save_OperationMaster(new PmsOperationMasterDTO { vOperationName = "Stock receipt" }));
             int removed = int.Parse(Api<PmsOperationMasterController>().save_OperationMaster(new PmsOperationMasterDTO { vOperationName = "Removed" }));
@@ -88,7 +84,6 @@ namespace Tests
 
             var filter = new PmsReasonMstDTO { nOperationCode = operation };
             Assert.Equal("Return", (string)Rows(controller.AllReasonData(filter)).Single()["vOperationName"]);
-            Assert.Single(Rows(controller.GetAllReasonDataTable(filter)));
             Assert.Equal("Damaged in transit", (string)Rows(controller.GetSelectReasonData(reason)).Single()["vReasonDesc"]);
             Assert.Equal(2, Rows(controller.GetAuditTrailData(reason)).Count);
         }

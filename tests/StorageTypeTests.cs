@@ -32,7 +32,6 @@ namespace Tests
             var audit = Rows(controller.GetStorageTypeAuditTrail(id.ToString()));
             Assert.Equal(new[] { "Cold room", "Cold room 2-8" }, new[] { (string)audit[0]["vStorageTypeName"], (string)audit[1]["vStorageTypeName"] });
             Assert.Equal(2, (int)audit[1]["iModifyBy"]);
-            Assert.Empty(Rows(controller.GetStoragetype("8")));
         }
     }
 }

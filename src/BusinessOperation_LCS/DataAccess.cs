@@ -58,7 +58,8 @@ namespace BusinessOperation_LCS
 
         /// <summary>
         /// Inserts rows (DTOs, or column/value dictionaries) into a table, each with the values that name one of
-        /// its columns, and dModifyOn where it has one; returns the rows saved. A table's first column is its key.
+        /// its columns, and dModifyOn where it has one; returns the rows saved. A table's first column is its key;
+        /// a row whose unique columns match a saved row updates that row.
         /// </summary>
         public static DataTable InsertRows(string table, IEnumerable<object> rows)
         {
@@ -69,7 +70,8 @@ namespace BusinessOperation_LCS
                 var values = Values(row).Where(v => columns.Contains(v.Key) && v.Key != columns[0].ColumnName).ToDictionary(v => v.Key, v => v.Value);
                 if (columns.Contains("dModifyOn"))
                     values["dModifyOn"] = DateTime.Now;
-                keys.Add(ExecuteScalar("INSERT INTO " + table + " (" + string.Join(", ", values.Keys) + ") VALUES (@" + string.Join(", @", values.Keys) + "); SELECT LAST_INSERT_ID();", values).ToString());
+                keys.Add(ExecuteScalar("INSERT INTO " + table + " (" + string.Join(", ", values.Keys) + ") VALUES (@" + string.Join(", @", values.Keys) + ") ON DUPLICATE KEY UPDATE "
+                    + string.Join("", values.Keys.Select(c => c + " = @" + c + ", ")) + columns[0].ColumnName + " = LAST_INSERT_ID(" + columns[0].ColumnName + "); SELECT LAST_INSERT_ID();", values).ToString());
             }
             return ExecuteDataTable("SELECT * FROM " + table + " WHERE " + columns[0].ColumnName + " IN (" + string.Join(", ", keys) + ")");
         }
@@ -123,14 +125,20 @@ namespace BusinessOperation_LCS
 
         /// <summary>
         /// Inserts a master row (when its key is 0) or updates it, with the columns named and dModifyOn;
-        /// with audit, appends a copy of the saved row to the audit table. Returns the row's key.
+        /// with audit, appends a copy of the saved row to the audit table. Returns the row's key; null
+        /// when there are no values or no row has the key.
         /// </summary>
-        public static int SaveMaster(string table, string key, string columns, object values, bool audit = false)
+        public static int? SaveMaster(string table, string key, string columns, object values, bool audit = false)
         {
+            if (values == null)
+                return null;
             string[] cols = columns.Split(',');
             int id = Convert.ToInt32(values.GetType().GetProperty(key).GetValue(values));
             if (id > 0)
-                ExecuteNonQuery("UPDATE " + table + " SET " + string.Join(", ", cols.Select(c => c + " = @" + c)) + ", dModifyOn = NOW() WHERE " + key + " = @" + key, values);
+            {
+                if (ExecuteNonQuery("UPDATE " + table + " SET " + string.Join(", ", cols.Select(c => c + " = @" + c)) + ", dModifyOn = NOW() WHERE " + key + " = @" + key, values) == 0)
+                    return null;
+            }
             else
                 id = Convert.ToInt32(ExecuteScalar("INSERT INTO " + table + " (" + columns + ", dModifyOn) VALUES (@" + string.Join(", @", cols) + ", NOW()); SELECT LAST_INSERT_ID();", values));
             if (audit)
@@ -142,6 +150,12 @@ namespace BusinessOperation_LCS
         public static void SaveAudit(string table, string keyColumn, object key)
         {
             ExecuteNonQuery("INSERT INTO " + table + "_Audit SELECT NULL, t.* FROM " + table + " t WHERE " + keyColumn + " = @key", new { key });
+        }
+
+        /// <summary>Whether the table keeps the history of its rows in an audit table.</summary>
+        public static bool HasAudit(string table)
+        {
+            return ExecuteScalar("SELECT 1 FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @audit", new { audit = table + "_Audit" }) != null;
         }
 
         /// <summary>Every saved version of one row of a master, oldest first.</summary>

@@ -480,7 +480,8 @@ CREATE TABLE WorkspaceSubjectMst (
   dScreeningDate DATETIME,
   cStatusIndi CHAR(1),
   iModifyBy INT,
-  dModifyOn DATETIME
+  dModifyOn DATETIME,
+  UNIQUE (vWorkSpaceID, vSubjectId)
 );
 
 -- which users get the mail of an operation in a project

@@ -10,6 +10,8 @@ namespace BusinessOperation_ELROLIA.Repository
         /// <summary>Writes the document (base64 in vFileData) to Documents/{vWorkSpaceID}/ of the site and records its path.</summary>
         public string FileUploadMasterRepo(GeneralDTO ObjGeneralDTO)
         {
+            if (ObjGeneralDTO == null)
+                return null;
             string vFilePath = "Documents/" + Path.GetFileName(ObjGeneralDTO.vWorkSpaceID) + "/" + Path.GetFileName(ObjGeneralDTO.vFileName);
             string fullPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, vFilePath);
             Directory.CreateDirectory(Path.GetDirectoryName(fullPath));

@@ -8,29 +8,21 @@ namespace BusinessOperation_ELROLIA.Repository
 {
     public class PmsGeneralRepo
     {
-        /// <summary>The stock that a receipt DTO selects: its receipt where it names one, else its project, product, batch and location.</summary>
-        const string Selected = "SELECT s.* FROM (" + PmsStudyProductRepo.AvailableStock + ") s WHERE (@nReceiptNo = 0 OR s.nReceiptNo = @nReceiptNo) AND (@vWorkSpaceID IS NULL OR s.vWorkSpaceID = @vWorkSpaceID) AND (@nProductNo = 0 OR s.nProductNo = @nProductNo)"
-            + " AND (@nStudyProductBatchNo = 0 OR s.nStudyProductBatchNo = @nStudyProductBatchNo) AND (@nStorageLocationNo = 0 OR s.nStorageLocationNo = @nStorageLocationNo)";
-
-        /// <summary>The movements of one kind out of the stock that the DTO selects.</summary>
-        static DataTable Movements(string type, PmsStudyProductReceiptDTO dto)
-        {
-            return DataAccess.ExecuteDataTable("SELECT m.*, x.vWorkSpaceID, x.nProductNo, x.nStudyProductBatchNo FROM PmsStudyProductMovement m JOIN (" + Selected + ") x ON x.nReceiptNo = m.nReceiptNo WHERE m.vMovementType = @type ORDER BY m.nMovementNo",
-                new { type, dto.nReceiptNo, dto.vWorkSpaceID, dto.nProductNo, dto.nStudyProductBatchNo, dto.nStorageLocationNo });
-        }
-
         static string MovedQty(string type, PmsStudyProductReceiptDTO dto)
         {
             int qty = 0;
-            foreach (DataRow row in Movements(type, dto).Rows)
+            foreach (DataRow row in PmsProductInterStorageTransferRepo.Movements(type, dto).Rows)
                 qty += Convert.ToInt32(row["iQty"]);
             return qty.ToString();
         }
 
-        /// <summary>The saved versions of a master's record; a master's key is its table's first column.</summary>
+        /// <summary>The saved versions of a master's record, null when there are none; a master's key is its table's first column.</summary>
         public DataTable GetAuditTrail(AuditTrailDTO ObjAuditTrailDTO)
         {
-            return DataAccess.GetAudit(ObjAuditTrailDTO.vTableName, DataAccess.Columns(ObjAuditTrailDTO.vTableName)[0].ColumnName, ObjAuditTrailDTO.vRecordNo);
+            if (ObjAuditTrailDTO == null || !DataAccess.HasAudit(ObjAuditTrailDTO.vTableName))
+                return null;
+            DataTable dt = DataAccess.GetAudit(ObjAuditTrailDTO.vTableName, DataAccess.Columns(ObjAuditTrailDTO.vTableName)[0].ColumnName, ObjAuditTrailDTO.vRecordNo);
+            return dt.Rows.Count > 0 ? dt : null;
         }
 
         public DataTable ReasonDescRepo(PmsReasonMstDTO objPmsReasonMstDTO)
@@ -51,7 +43,7 @@ namespace BusinessOperation_ELROLIA.Repository
         /// <summary>The quantity left of the stock that the DTO selects.</summary>
         public string GetQtyDetailRepo(PmsStudyProductReceiptDTO objProductreceipt)
         {
-            return Convert.ToString(DataAccess.ExecuteScalar("SELECT IFNULL(SUM(iAvailableQty), 0) FROM (" + Selected + ") x", objProductreceipt));
+            return Convert.ToString(DataAccess.ExecuteScalar("SELECT IFNULL(SUM(iAvailableQty), 0) FROM (" + PmsProductInterStorageTransferRepo.Selected + ") x", objProductreceipt));
         }
 
         public string GetQtyDetailRepocitoryForProductTransfer(PmsStudyProductReceiptDTO objProductreceipt)
@@ -61,12 +53,12 @@ namespace BusinessOperation_ELROLIA.Repository
 
         public DataTable GetRefDocumentNo(ProjectDetailDTO objProjectDetailDTO)
         {
-            return DataAccess.ExecuteDataTable("SELECT DISTINCT vRefDocumentNo FROM PmsStudyProductReceipt WHERE vWorkSpaceID = @vWorkSpaceID AND vRefDocumentNo IS NOT NULL ORDER BY vRefDocumentNo", objProjectDetailDTO);
+            return DataAccess.ExecuteDataTable("SELECT DISTINCT s.vRefDocumentNo FROM PmsStudyProductReceipt s WHERE s.vWorkSpaceID = @vWorkSpaceID AND " + PmsProductInterStorageTransferRepo.ProductBatchLocation + " AND s.vRefDocumentNo IS NOT NULL ORDER BY s.vRefDocumentNo", objProjectDetailDTO);
         }
 
         public DataTable GetDispatchDetails(PmsStudyProductReceiptDTO objPmsStudyProductReceiptDTO)
         {
-            return Movements("Dispatch", objPmsStudyProductReceiptDTO);
+            return PmsProductInterStorageTransferRepo.Movements("Dispatch", objPmsStudyProductReceiptDTO);
         }
 
         public DataTable GetTranportModeMasterRepo()
@@ -122,6 +114,8 @@ namespace BusinessOperation_ELROLIA.Repository
 
         public DataTable Insert_SetProjectMst(SetProjectDTO objSetProjectDTO)
         {
+            if (objSetProjectDTO == null)
+                return null;
             DataAccess.ExecuteNonQuery("REPLACE INTO PmsSetProjectMst (iUserId, vWorkSpaceID, nStorageLocationNo, dModifyOn) VALUES (@iUserId, @vWorkSpaceID, @nStorageLocationNo, NOW())", objSetProjectDTO);
             return GetSetProjectDetails(objSetProjectDTO.iUserId);
         }
@@ -147,7 +141,7 @@ namespace BusinessOperation_ELROLIA.Repository
         /// <summary>Where the stock that the DTO selects lies, location by location, with what is left.</summary>
         public DataTable QuantityAllocationRepo(PmsStudyProductReceiptDTO ObjStudyProduct)
         {
-            return DataAccess.ExecuteDataTable("SELECT x.nStorageLocationNo, l.vStorageLocationName, SUM(x.iAvailableQty) AS iAvailableQty FROM (" + Selected + ") x LEFT JOIN PmsStorageLocationMst l ON l.nStorageLocationNo = x.nStorageLocationNo GROUP BY x.nStorageLocationNo, l.vStorageLocationName ORDER BY x.nStorageLocationNo", ObjStudyProduct);
+            return DataAccess.ExecuteDataTable("SELECT x.nStorageLocationNo, l.vStorageLocationName, SUM(x.iAvailableQty) AS iAvailableQty FROM (" + PmsProductInterStorageTransferRepo.Selected + ") x LEFT JOIN PmsStorageLocationMst l ON l.nStorageLocationNo = x.nStorageLocationNo GROUP BY x.nStorageLocationNo, l.vStorageLocationName ORDER BY x.nStorageLocationNo", ObjStudyProduct);
         }
 
         public string ArchiveQuantityRepo(PmsStudyProductReceiptDTO objProductreceipt)
@@ -174,12 +168,12 @@ namespace BusinessOperation_ELROLIA.Repository
         /// <summary>The kits dispensed to the subject, visit by visit.</summary>
         public DataTable DispensedKitNoVisitWise(StudyProductKitCreationDTO ObjStudyProductKitCreationDTO)
         {
-            return DataAccess.ExecuteDataTable("SELECT vVisitName, GROUP_CONCAT(vKitNo ORDER BY nKitDispensingNo) AS vKitNo, MIN(dModifyOn) AS dDispensedOn FROM StudyProductKitDispensingDtl WHERE vWorkSpaceID = @vWorkSpaceID AND vSubjectId = @vSubjectId GROUP BY vVisitName ORDER BY MIN(nKitDispensingNo)", ObjStudyProductKitCreationDTO);
+            return DataAccess.ExecuteDataTable("SELECT vVisitName, GROUP_CONCAT(vKitNo ORDER BY nKitDispensingNo) AS vKitNo, MIN(dModifyOn) AS dDispensedOn FROM StudyProductKitDispensingDtl WHERE vWorkSpaceID = @vWorkSpaceID AND vSubjectId = @vSubjectId AND IFNULL(cStatusIndi, 'N') <> 'C' GROUP BY vVisitName ORDER BY MIN(nKitDispensingNo)", ObjStudyProductKitCreationDTO);
         }
 
         public DataTable Proc_GetTransferQtyForReceipt(PmsStudyProductReceiptDTO _PmsStudyProductReceiptDTO)
         {
-            return Movements("Transfer", _PmsStudyProductReceiptDTO);
+            return PmsProductInterStorageTransferRepo.Movements("Transfer", _PmsStudyProductReceiptDTO);
         }
 
         /// <summary>The recipients set up for the operation in the project, with their role.</summary>

@@ -52,10 +52,10 @@ namespace BusinessOperation_ELROLIA.Repository
             return Table("SELECT iUserId, vUserName FROM Pms_UserMst WHERE vUserTypeCode = 'PI' ORDER BY vUserName");
         }
 
-        /// <summary>The principal investigators whose scope holds the project.</summary>
+        /// <summary>The principal investigators whose scope holds the project, unless withdrawn.</summary>
         public DataTable PrincipalInvestigatorWorkSpaceMst(GeneralDTO objGeneralDTO)
         {
-            return Table("SELECT u.iUserId, u.vUserName FROM Pms_UserMst u JOIN PmsScopeMst s ON s.iUserId = u.iUserId WHERE u.vUserTypeCode = 'PI' AND s.vWorkSpaceID = @vWorkSpaceID ORDER BY u.vUserName", objGeneralDTO);
+            return Table("SELECT u.iUserId, u.vUserName FROM Pms_UserMst u JOIN PmsScopeMst s ON s.iUserId = u.iUserId WHERE u.vUserTypeCode = 'PI' AND s.vWorkSpaceID = @vWorkSpaceID AND IFNULL(s.cStatusIndi, 'N') <> 'D' ORDER BY u.vUserName", objGeneralDTO);
         }
 
         public DataTable View_ProjectManager()
@@ -170,10 +170,10 @@ namespace BusinessOperation_ELROLIA.Repository
                 new { iUserId, vUserTypeCode, vLoginPass = Utilities.EncryptPassword(vLoginPass) })) > 0;
         }
 
-        /// <summary>The first visit of the dosing plan (by day) at which the subject has no kit dispensed that stands.</summary>
+        /// <summary>The first visit of the dosing plan (by period, day and dose) at which the subject has no kit dispensed that stands.</summary>
         public DataTable Proc_GetNextVisitName(PMSRandomizationDTO _objPMSRandomizationDTO)
         {
-            return Table("SELECT d.vActivityName AS vVisitName, d.iDayNo FROM PmsDosingDetail d WHERE d.vWorkSpaceID = @vWorkSpaceID AND NOT EXISTS (SELECT 1 FROM StudyProductKitDispensingDtl k WHERE k.vWorkSpaceID = d.vWorkSpaceID AND k.vSubjectId = @vSubjectId AND k.vVisitName = d.vActivityName AND IFNULL(k.cStatusIndi, 'N') <> 'C') ORDER BY d.iDayNo, d.iDoseNo LIMIT 1", _objPMSRandomizationDTO);
+            return Table("SELECT d.vActivityName AS vVisitName, d.iDayNo FROM PmsDosingDetail d WHERE d.vWorkSpaceID = @vWorkSpaceID AND NOT EXISTS (SELECT 1 FROM StudyProductKitDispensingDtl k WHERE k.vWorkSpaceID = d.vWorkSpaceID AND k.vSubjectId = @vSubjectId AND k.vVisitName = d.vActivityName AND IFNULL(k.cStatusIndi, 'N') <> 'C') ORDER BY d.iPeriod, d.iDayNo, d.iDoseNo LIMIT 1", _objPMSRandomizationDTO);
         }
 
         public DataTable Proc_GetPreviousVisitData(PMSRandomizationDTO _objPMSRandomizationDTO)
@@ -188,15 +188,16 @@ namespace BusinessOperation_ELROLIA.Repository
             return rows > 0 ? "Cancelled" : null;
         }
 
-        /// <summary>The saved versions of the subject.</summary>
+        /// <summary>The saved versions of the subject; null when there are none.</summary>
         public DataTable Proc_AuditTrailOfSubject(PMSRandomizationDTO ObjAuditTrailDTO)
         {
-            return Table("SELECT * FROM WorkspaceSubjectMst_Audit WHERE vWorkSpaceID = @vWorkSpaceID AND vSubjectId = @vSubjectId ORDER BY nAuditNo", ObjAuditTrailDTO);
+            DataTable dt = Table("SELECT * FROM WorkspaceSubjectMst_Audit WHERE vWorkSpaceID = @vWorkSpaceID AND vSubjectId = @vSubjectId ORDER BY nAuditNo", ObjAuditTrailDTO ?? new PMSRandomizationDTO());
+            return dt.Rows.Count > 0 ? dt : null;
         }
 
         public DataTable GetScreeningAuditTrail(AuditTrailScreeningDTO ObjAuditTrailDTO)
         {
-            return Proc_AuditTrailOfSubject(new PMSRandomizationDTO { vWorkSpaceID = ObjAuditTrailDTO.vWorkSpaceID, vSubjectId = ObjAuditTrailDTO.vSubjectId });
+            return Proc_AuditTrailOfSubject(new PMSRandomizationDTO { vWorkSpaceID = ObjAuditTrailDTO?.vWorkSpaceID, vSubjectId = ObjAuditTrailDTO?.vSubjectId });
         }
     }
 }

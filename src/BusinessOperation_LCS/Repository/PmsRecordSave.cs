@@ -19,7 +19,10 @@ namespace BusinessOperation_LCS.Repository
             return true;
         }
 
-        /// <summary>Sets the columns of Values_1 in the rows of Table_Name_1 that match Filter_1; returns those rows.</summary>
+        /// <summary>
+        /// Sets the columns of Values_1 (and dModifyOn, where the table has one) in the rows of Table_Name_1 that match
+        /// Filter_1, with a copy of each in the audit table where the table has one; returns those rows.
+        /// </summary>
         public DataSet Update_ParticularColumnsInTable(ExecuteDataTable objExecuteDataTable)
         {
             var parameters = new Dictionary<string, object>();
@@ -27,7 +30,14 @@ namespace BusinessOperation_LCS.Repository
             string filter = DataAccess.Pairs(objExecuteDataTable.Filter_1, "f", " AND ", parameters);
             string where = filter == "" ? "" : " WHERE " + filter;
             string table = DataAccess.Name(objExecuteDataTable.Table_Name_1);
-            return DataAccess.ExecuteDataSet("UPDATE " + table + " SET " + set + where + "; SELECT * FROM " + table + where + ";", parameters);
+            DataColumnCollection columns = DataAccess.Columns(table);
+            if (columns.Contains("dModifyOn"))
+                set += ", dModifyOn = NOW()";
+            DataSet ds = DataAccess.ExecuteDataSet("UPDATE " + table + " SET " + set + where + "; SELECT * FROM " + table + where + ";", parameters);
+            if (DataAccess.HasAudit(table))
+                foreach (DataRow row in ds.Tables[0].Rows)
+                    DataAccess.SaveAudit(table, columns[0].ColumnName, row[0]);
+            return ds;
         }
 
         public List<KiTypeDTO> Save_KitType(List<KiTypeDTO> objKiTypeDTO)
@@ -91,7 +101,7 @@ namespace BusinessOperation_LCS.Repository
         {
             return DataAccess.ExecuteNonQuery("INSERT INTO StudyProductKitCreationDtl (vWorkSpaceID, vKitNo, nProductNo, nStudyProductBatchNo, iNoOfKit, nStorageLocationNo, cStatusIndi, dModifyOn, cIsActive, nReceiptNo, iKitNo)"
                 + " WITH RECURSIVE seq (n) AS (SELECT 1 UNION ALL SELECT n + 1 FROM seq WHERE n < (SELECT iReceivedQty FROM PmsStudyProductReceipt WHERE nReceiptNo = @nReceiptNo))"
-                + " SELECT r.vWorkSpaceID, CONCAT('K', r.nReceiptNo, '-', seq.n), r.nProductNo, r.nStudyProductBatchNo, 1, r.nStorageLocationNo, 'N', NOW(), 'N', r.nReceiptNo, seq.n FROM PmsStudyProductReceipt r JOIN seq WHERE r.nReceiptNo = @nReceiptNo", _objPmsStudyProductReceiptDTO).ToString();
+                + " SELECT r.vWorkSpaceID, CONCAT('K', r.nReceiptNo, '-', seq.n), r.nProductNo, r.nStudyProductBatchNo, 1, r.nStorageLocationNo, 'N', NOW(), 'N', r.nReceiptNo, seq.n FROM PmsStudyProductReceipt r JOIN seq WHERE r.nReceiptNo = @nReceiptNo AND seq.n <= r.iReceivedQty", _objPmsStudyProductReceiptDTO).ToString();
         }
 
         public string Save_StudyProductLabelCreationDtl(List<DTOStudyProductLabel> _objDTOStudyProductLabel)

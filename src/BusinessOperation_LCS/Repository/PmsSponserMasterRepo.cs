@@ -6,7 +6,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string InsertDataClientMaster(PmsSponserMasterDTO ObjPmsSponserMasterDTO)
         {
-            return DataAccess.ExecuteScalar("INSERT INTO PmsSponsorMst (vSponsorName, cStatusIndi, iModifyBy, dModifyOn) VALUES (@vSponsorName, IFNULL(@cStatusIndi, 'N'), @iModifyBy, NOW()); SELECT LAST_INSERT_ID();", ObjPmsSponserMasterDTO).ToString();
+            return ObjPmsSponserMasterDTO == null ? null : DataAccess.ExecuteScalar("INSERT INTO PmsSponsorMst (vSponsorName, cStatusIndi, iModifyBy, dModifyOn) VALUES (@vSponsorName, IFNULL(@cStatusIndi, 'N'), @iModifyBy, NOW()); SELECT LAST_INSERT_ID();", ObjPmsSponserMasterDTO).ToString();
         }
     }
 }

@@ -10,6 +10,19 @@ namespace BusinessOperation_LCS.Repository
         /// <summary>The movements of this repository's kind.</summary>
         protected virtual string MovementType { get { return "Transfer"; } }
 
+        /// <summary>The receipts s of the DTO's product, batch and location, where it names them.</summary>
+        public const string ProductBatchLocation = "(@nProductNo = 0 OR s.nProductNo = @nProductNo) AND (@nStudyProductBatchNo = 0 OR s.nStudyProductBatchNo = @nStudyProductBatchNo) AND (@nStorageLocationNo = 0 OR s.nStorageLocationNo = @nStorageLocationNo)";
+
+        /// <summary>The stock that a receipt DTO selects: its receipt where it names one, else its project, product, batch and location.</summary>
+        public const string Selected = "SELECT s.* FROM (" + PmsStudyProductRepo.AvailableStock + ") s WHERE (@nReceiptNo = 0 OR s.nReceiptNo = @nReceiptNo) AND (@vWorkSpaceID IS NULL OR s.vWorkSpaceID = @vWorkSpaceID) AND " + ProductBatchLocation;
+
+        /// <summary>The movements of one kind out of the stock that the DTO selects, of one document where it names one.</summary>
+        public static DataTable Movements(string type, PmsStudyProductReceiptDTO dto)
+        {
+            return DataAccess.ExecuteDataTable("SELECT m.*, x.vWorkSpaceID, x.nProductNo, x.nStudyProductBatchNo FROM PmsStudyProductMovement m JOIN (" + Selected + ") x ON x.nReceiptNo = m.nReceiptNo WHERE m.vMovementType = @type AND (@vRefDocumentNo IS NULL OR m.vRefDocumentNo = @vRefDocumentNo) ORDER BY m.nMovementNo",
+                new { type, dto.nReceiptNo, dto.vWorkSpaceID, dto.nProductNo, dto.nStudyProductBatchNo, dto.nStorageLocationNo, dto.vRefDocumentNo });
+        }
+
         public DataTable FromStorageLocationRepo()
         {
             return new PmsStorageLOCMasterRepo().GetAllLocationMasterRepo();
@@ -42,14 +55,13 @@ namespace BusinessOperation_LCS.Repository
         public DataTable GetProductInterStorageTransferDataRepoMaster(ProjectDetailDTO ProjectDetailDTO)
         {
             return DataAccess.ExecuteDataTable("SELECT s.*, p.vProductName, b.vBatchLotNo, l.vStorageLocationName FROM (" + PmsStudyProductRepo.AvailableStock + ") s LEFT JOIN PmsStudyProductMst p ON p.nProductNo = s.nProductNo LEFT JOIN PmsStudyProductBatchMst b ON b.nStudyProductBatchNo = s.nStudyProductBatchNo LEFT JOIN PmsStorageLocationMst l ON l.nStorageLocationNo = s.nStorageLocationNo"
-                + " WHERE s.vWorkSpaceID = @vWorkSpaceID AND (@nProductNo = 0 OR s.nProductNo = @nProductNo) AND (@nStudyProductBatchNo = 0 OR s.nStudyProductBatchNo = @nStudyProductBatchNo) AND (@nStorageLocationNo = 0 OR s.nStorageLocationNo = @nStorageLocationNo) ORDER BY s.nReceiptNo", ProjectDetailDTO);
+                + " WHERE s.vWorkSpaceID = @vWorkSpaceID AND " + ProductBatchLocation + " ORDER BY s.nReceiptNo", ProjectDetailDTO);
         }
 
         /// <summary>The movements of this kind of the DTO's project, of one document where it names one.</summary>
         public DataTable PrintProductInterStorageTransferDataRepoMaster(PrintDTO PrintDTO)
         {
-            return DataAccess.ExecuteDataTable("SELECT m.*, r.vWorkSpaceID, r.nProductNo, r.nStudyProductBatchNo FROM PmsStudyProductMovement m JOIN PmsStudyProductReceipt r ON r.nReceiptNo = m.nReceiptNo WHERE m.vMovementType = @MovementType AND r.vWorkSpaceID = @vWorkSpaceID AND (@vRefDocumentNo IS NULL OR m.vRefDocumentNo = @vRefDocumentNo) ORDER BY m.nMovementNo",
-                new { MovementType, PrintDTO.vWorkSpaceID, PrintDTO.vRefDocumentNo });
+            return Movements(MovementType, new PmsStudyProductReceiptDTO { vWorkSpaceID = PrintDTO.vWorkSpaceID, vRefDocumentNo = PrintDTO.vRefDocumentNo });
         }
 
         /// <summary>"Y" once QA approved the receipt, "R" once QA rejected it, else "N".</summary>
@@ -79,9 +91,11 @@ namespace BusinessOperation_LCS.Repository
             return FromStorageLocationRepo();
         }
 
+        /// <summary>The quality-check movements of the DTO's project, of its product, batch and location where it names them.</summary>
         public DataTable GetQualityMovementDataRepoMaster(ProjectDetailDTO ProjectDetailDTO)
         {
-            return PrintProductInterStorageTransferDataRepoMaster(new PrintDTO { vWorkSpaceID = ProjectDetailDTO.vWorkSpaceID });
+            return Movements(MovementType, new PmsStudyProductReceiptDTO { vWorkSpaceID = ProjectDetailDTO.vWorkSpaceID, nProductNo = ProjectDetailDTO.nProductNo,
+                nStudyProductBatchNo = ProjectDetailDTO.nStudyProductBatchNo, nStorageLocationNo = ProjectDetailDTO.nStorageLocationNo });
         }
     }
 

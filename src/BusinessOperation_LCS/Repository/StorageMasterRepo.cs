@@ -34,7 +34,7 @@ namespace BusinessOperation_LCS.Repository
 
         public string InsertPMSDataStorage(PmsStorageLocationDTO ObjStorageLocation)
         {
-            return DataAccess.SaveMaster("PmsStorageLocationMst", "nStorageLocationNo", "vStorageLocationName,vLocationCode,vLocationType,cActiveFlag,cStatusIndi,vRemark,iModifyBy", ObjStorageLocation, true).ToString();
+            return DataAccess.SaveMaster("PmsStorageLocationMst", "nStorageLocationNo", "vStorageLocationName,vLocationCode,vLocationType,cActiveFlag,cStatusIndi,vRemark,iModifyBy", ObjStorageLocation, true)?.ToString();
         }
 
         public IEnumerable<UserList> GetUserList()
@@ -44,7 +44,7 @@ namespace BusinessOperation_LCS.Repository
 
         public string InsertUserRightsData(UserRights ObjStorageLocation)
         {
-            return DataAccess.SaveMaster("PmsUserRights", "nUserRightsNo", "nStorageLocationNo,iUserNo,cAdd,cEdit,cView,cStatusIndi,iModifyBy", ObjStorageLocation).ToString();
+            return DataAccess.SaveMaster("PmsUserRights", "nUserRightsNo", "nStorageLocationNo,iUserNo,cAdd,cEdit,cView,cStatusIndi,iModifyBy", ObjStorageLocation)?.ToString();
         }
 
         public string EditUserRightsData(UserRights ObjStorageLocation)
@@ -82,7 +82,7 @@ namespace BusinessOperation_LCS.Repository
 
         public string InsertEditStorageArearepo(PmsStorageAreaDTO ObjPmsStorageArea)
         {
-            return DataAccess.SaveMaster("PmsStorageAreaMst", "nStorageAreaNo", "vStorageAreaName,nStorageLocationNo,nStorageTypeId,cStatusIndi,vRemark,iModifyBy", ObjPmsStorageArea, true).ToString();
+            return DataAccess.SaveMaster("PmsStorageAreaMst", "nStorageAreaNo", "vStorageAreaName,nStorageLocationNo,nStorageTypeId,cStatusIndi,vRemark,iModifyBy", ObjPmsStorageArea, true)?.ToString();
         }
 
         public DataTable GetStorageAreaMasterRepo(PmsStorageAreaDTO ObjPmsStorageArea)
@@ -110,7 +110,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string InsertEditStatusofStock(StatusOfStockDTO _StatusOfStockDTO)
         {
-            return DataAccess.SaveMaster("PmsStatusOfStockMst", "nStatusOfStockNo", "vStatusOfStock,cStatusIndi,vRemark,iModifyBy", _StatusOfStockDTO, true).ToString();
+            return DataAccess.SaveMaster("PmsStatusOfStockMst", "nStatusOfStockNo", "vStatusOfStock,cStatusIndi,vRemark,iModifyBy", _StatusOfStockDTO, true)?.ToString();
         }
 
         public DataTable GetStatusofStockRepository(StatusOfStockDTO _StatusOfStockDTO)
@@ -128,7 +128,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string InsertEditProductType(ProductTypeDTO _ProductTypeDTO)
         {
-            return DataAccess.SaveMaster("PmsProductTypeMst", "nProductTypeID", "vProductType,nStorageLocationNo,cStatusIndi,vRemark,iModifyBy", _ProductTypeDTO, true).ToString();
+            return DataAccess.SaveMaster("PmsProductTypeMst", "nProductTypeID", "vProductType,nStorageLocationNo,cStatusIndi,vRemark,iModifyBy", _ProductTypeDTO, true)?.ToString();
         }
 
         public DataTable GetProductTypeRepository(ProductTypeDTO _ProductTypeDTO)
@@ -146,7 +146,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string InsertPmsReasonRepocitory(PmsReasonMstDTO objReasonMst)
         {
-            return DataAccess.SaveMaster("PmsReasonMst", "nReasonNo", "vReasonDesc,nOperationCode,nStorageLocationNo,cStatusIndi,vRemark,iModifyBy", objReasonMst, true).ToString();
+            return DataAccess.SaveMaster("PmsReasonMst", "nReasonNo", "vReasonDesc,nOperationCode,nStorageLocationNo,cStatusIndi,vRemark,iModifyBy", objReasonMst, true)?.ToString();
         }
 
         public DataTable GetAuditTrailMaster(string id)

@@ -20,13 +20,14 @@ namespace BusinessOperation_LCS.Repository
 
         public string InsertPmsStudyProductData(PmsStudyProductDTO objStudyProduct)
         {
-            objStudyProduct.nProductNo = 0;
+            if (objStudyProduct != null)
+                objStudyProduct.nProductNo = 0;
             return EditPmsStudyProductData(objStudyProduct);
         }
 
         public string EditPmsStudyProductData(PmsStudyProductDTO objStudyProduct)
         {
-            return DataAccess.SaveMaster("PmsStudyProductMst", "nProductNo", Columns, objStudyProduct, true).ToString();
+            return DataAccess.SaveMaster("PmsStudyProductMst", "nProductNo", Columns, objStudyProduct, true)?.ToString();
         }
 
         public IEnumerable<CProjectNo> GetProjectNoList()
@@ -129,7 +130,7 @@ namespace BusinessOperation_LCS.Repository
 
         public string InsertPMSDataProductbatch(PmsProductBatchDTO ObjProductBatch)
         {
-            return DataAccess.SaveMaster("PmsStudyProductBatchMst", "nStudyProductBatchNo", "nProductNo,vWorkSpaceID,vBatchLotNo,dMfgDate,dExpDate,cStatusIndi,vRemark,iModifyBy", ObjProductBatch, true).ToString();
+            return DataAccess.SaveMaster("PmsStudyProductBatchMst", "nStudyProductBatchNo", "nProductNo,vWorkSpaceID,vBatchLotNo,dMfgDate,dExpDate,cStatusIndi,vRemark,iModifyBy", ObjProductBatch, true)?.ToString();
         }
 
         /// <summary>The batches of the DTO's project (and product, where it names one) that have stock left.</summary>

@@ -8,6 +8,8 @@ namespace BusinessOperation_LCS.Repository
     {
         public string save_StudyMaster(PmsStudyMasterDTO ObjPmsStudyMasterDTO)
         {
+            if (ObjPmsStudyMasterDTO == null)
+                return null;
             DataAccess.ExecuteNonQuery("REPLACE INTO PmsStudyMst (vWorkSpaceID, vProjectNo, vStudyCode, vParentWorkSpaceID, nSponsorNo, vProjectTypeCode, cStatusIndi, iModifyBy, dModifyOn) VALUES (@vWorkSpaceID, @vProjectNo, @vStudyCode, @vParentWorkSpaceID, @nSponsorNo, @vProjectTypeCode, @cStatusIndi, @iModifyBy, NOW())", ObjPmsStudyMasterDTO);
             return ObjPmsStudyMasterDTO.vWorkSpaceID;
         }
@@ -17,7 +19,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string save_SiteMaster(PmsSiteMasterDTO ObjPmsSiteMasterDTO)
         {
-            return DataAccess.SaveMaster("PmsSiteMst", "nSiteNo", "vSiteName,nParentSiteNo,vWorkSpaceID,cStatusIndi,iModifyBy", ObjPmsSiteMasterDTO).ToString();
+            return DataAccess.SaveMaster("PmsSiteMst", "nSiteNo", "vSiteName,nParentSiteNo,vWorkSpaceID,cStatusIndi,iModifyBy", ObjPmsSiteMasterDTO)?.ToString();
         }
 
         public int GetSiteChildCount(int id)
@@ -40,7 +42,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string Insert_UpdateScopeMaster(PmsScopeMasterDTO ObjPmsScopeMasterDTO)
         {
-            return DataAccess.SaveMaster("PmsScopeMst", "nScopeNo", "iUserId,vWorkSpaceID,cStatusIndi,iModifyBy", ObjPmsScopeMasterDTO).ToString();
+            return DataAccess.SaveMaster("PmsScopeMst", "nScopeNo", "iUserId,vWorkSpaceID,cStatusIndi,iModifyBy", ObjPmsScopeMasterDTO)?.ToString();
         }
 
         public DataTable GetScopeWiseProject()
@@ -59,8 +61,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string save_RoleOperationMatrix(PmsRoleOperationMatrixDTO ObjPmsRoleOperationMatrixDTO)
         {
-            DataAccess.ExecuteNonQuery("REPLACE INTO PmsRoleOperationMatrix (vUserTypeCode, nOperationCode, cStatusIndi, iModifyBy, dModifyOn) VALUES (@vUserTypeCode, @nOperationCode, @cStatusIndi, @iModifyBy, NOW())", ObjPmsRoleOperationMatrixDTO);
-            return "Saved";
+            return ObjPmsRoleOperationMatrixDTO != null && DataAccess.ExecuteNonQuery("REPLACE INTO PmsRoleOperationMatrix (vUserTypeCode, nOperationCode, cStatusIndi, iModifyBy, dModifyOn) VALUES (@vUserTypeCode, @nOperationCode, @cStatusIndi, @iModifyBy, NOW())", ObjPmsRoleOperationMatrixDTO) > 0 ? "Saved" : null;
         }
     }
 
@@ -68,7 +69,7 @@ namespace BusinessOperation_LCS.Repository
     {
         public string save_OperationMaster(PmsOperationMasterDTO ObjPmsOperationMasterDTO)
         {
-            return DataAccess.SaveMaster("PmsOperationMst", "nOperationCode", "vOperationName,vOperationPath,cStatusIndi,iModifyBy", ObjPmsOperationMasterDTO).ToString();
+            return DataAccess.SaveMaster("PmsOperationMst", "nOperationCode", "vOperationName,vOperationPath,cStatusIndi,iModifyBy", ObjPmsOperationMasterDTO)?.ToString();
         }
     }
 
@@ -79,7 +80,7 @@ namespace BusinessOperation_LCS.Repository
             return DataAccess.ExecuteDataTable("SELECT * FROM PmsPeriodMst ORDER BY vWorkSpaceID, iPeriod");
         }
 
-        public int InsertPmsPeriodMaster(PmsPeriodDTO ObjPmsPeriod)
+        public int? InsertPmsPeriodMaster(PmsPeriodDTO ObjPmsPeriod)
         {
             return DataAccess.SaveMaster("PmsPeriodMst", "nPeriodNo", "vWorkSpaceID,iPeriod,vPeriodName,cStatusIndi,iModifyBy", ObjPmsPeriod);
         }
