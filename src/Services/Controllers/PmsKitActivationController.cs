@@ -23,7 +23,7 @@ namespace Services.Controllers
         public string Update_KitActivation([FromBody] PmsKitActivationDTO PmsKitActivationDTO)
         {
             string sStatus = _pmsKitActivationRepo.Update_KitActivation(PmsKitActivationDTO);
-            return "";
+            return sStatus;
         }
 
 
