@@ -30,7 +30,7 @@ namespace Tests
             Assert.Single(Rows(controller.GetScopeWiseProjectForStudy("71", "GN")));
 
             Assert.Equal("WS-GN2", controller.Insert_SetProjectMst(new SetProjectDTO { iUserId = 71, vWorkSpaceID = "WS-GN2" }).Rows[0]["vWorkSpaceID"]);
-            var read = new ExecuteDataTable { Table_Name_1 = "PmsStudyMst", columnName_1 = "vProjectNo", Filter_1 = new Dictionary<string, string> { ["vStudyCode"] = "GN", ["vWorkSpaceID"] = "WS-GN2" } };
+            var read = new ExecuteDataTable { Table_Name_1 = "View_StudyMst", columnName_1 = "vProjectNo", Filter_1 = new Dictionary<string, string> { ["vStudyCode"] = "GN", ["vWorkSpaceID"] = "WS-GN2" } };
             Assert.Equal("GN-2", controller.ExecuteDataSet(read).Tables[0].Rows[0]["vProjectNo"]);
             Assert.Single(controller.ExecuteDataSet(read).Tables[0].Columns);
         }

@@ -23,7 +23,7 @@ namespace Tests
             foreach (var view in views)
                 Assert.Single(((DataSet)view.Invoke(controller, new object[] { new ExecuteDataTable() })).Tables);
             Assert.Equal(2, controller.BlankTableStructure(new ExecuteDataTable { Table_Name_1 = "RandomizationDetail, WorkspaceSubjectMst" }).Tables.Count);
-            Assert.Contains("ADM", controller.ExecuteDataTable(new ExecuteDataTable { Table_Name_1 = "UserTypeMst" }).Rows.Cast<DataRow>().Select(r => r["vUserTypeCode"]));
+            Assert.Throws<System.Web.Http.HttpResponseException>(() => controller.ExecuteDataTable(new ExecuteDataTable { Table_Name_1 = "Pms_UserMst" }));
         }
 
         [Fact]

@@ -3,6 +3,9 @@ using BusinessOperation_LCS.Repository;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using System.Reflection;
+using Utility_ELROLIA;
 
 namespace BusinessOperation_ELROLIA.Repository
 {
@@ -147,6 +150,12 @@ namespace BusinessOperation_ELROLIA.Repository
         public string ArchiveQuantityRepo(PmsStudyProductReceiptDTO objProductreceipt)
         {
             return MovedQty("Archive", objProductreceipt);
+        }
+
+        /// <summary>Whether a client may name the table or view in a generic read: one that clsTableName or clsViewName names.</summary>
+        public static bool Readable(string name)
+        {
+            return typeof(clsTableName).GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Concat(typeof(clsViewName).GetFields()).Any(f => (string)f.GetValue(null) == name);
         }
 
         /// <summary>The generic read: the rows (columns columnName_1, else all) of table or view Table_Name_1 that match Filter_1.</summary>

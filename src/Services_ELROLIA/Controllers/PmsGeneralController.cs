@@ -309,6 +309,8 @@ namespace Services_ELROLIA.Controllers
         #region "Execute DataSet"
         public DataSet ExecuteDataSet(BusinessDTO_ELROLIA.ExecuteDataTable objExecuteDataTable)
         {
+            if (!PmsGeneralRepo.Readable(objExecuteDataTable.Table_Name_1))
+                throw new HttpResponseException(HttpStatusCode.Forbidden);
             DataSet dtReturn = new DataSet();
             dtReturn = objPmsGeneralRepo.ExecuteDataSet(objExecuteDataTable);
             return dtReturn;
@@ -376,7 +378,9 @@ namespace Services_ELROLIA.Controllers
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        if (Convert.ToString(dr["vEmailId"]) == "" || Convert.ToString(dr["vUserRole"]) == "Blinded" ||  Convert.ToString(dr["vUserRole"]) == "")
+                        if (Convert.ToString(dr["vEmailId"]) == "")
+                            continue;
+                        if (Convert.ToString(dr["vUserRole"]) == "Blinded" ||  Convert.ToString(dr["vUserRole"]) == "")
                         {
                             sBlindEmail = sBlindEmail + Convert.ToString(dr["vEmailId"]) + ",";
                         }
@@ -418,6 +422,8 @@ namespace Services_ELROLIA.Controllers
                     sOtherValue = "Please find the below details";
                     sBlindSubject = "Automated IWRS message - Protocol No:" + vProtocolNo + " - Patient Details Updated Successfully.";
                     dtBlind = Utilities.ConvertJSONToDataTable(vData);
+                    sUnblindSubject = sBlindSubject;
+                    dtUnblind = dtBlind;
 
                 }
                 else if (vOperation == "Randomization/Dispensing Visit")
@@ -480,14 +486,14 @@ namespace Services_ELROLIA.Controllers
                         mail.To.Add(sBlindEmail);
                         mail.Body = sSPBody;
 
-                        for (int i = 0; i < 25; i++)
+                        for (int i = 0; i < 3; i++)
                         {
                             try
                             {
                                 client.Send(mail);
                                 break;
                             }
-                            catch (Exception)
+                            catch (Exception) when (i < 2)
                             {
                                 System.Threading.Thread.Sleep(5000); // 5 sec
                             }
@@ -502,14 +508,14 @@ namespace Services_ELROLIA.Controllers
                         mail.Body = sSPBody;
                         mail.Subject = sUnblindSubject;
 
-                        for (int i = 0; i < 25; i++)
+                        for (int i = 0; i < 3; i++)
                         {
                             try
                             {
                                 client.Send(mail);
                                 break;
                             }
-                            catch (Exception)
+                            catch (Exception) when (i < 2)
                             {
                                 System.Threading.Thread.Sleep(5000); // 5 sec
                             }
@@ -523,6 +529,11 @@ namespace Services_ELROLIA.Controllers
                 {
                     sMessage = ex.Message;
                     return false;
+                }
+                finally
+                {
+                    mail.Dispose();
+                    client.Dispose();
                 }
 
                 #endregion
@@ -578,7 +589,7 @@ namespace Services_ELROLIA.Controllers
 
                     if (!bColumn)
                     {
-                        sb.Append("<th style='border='1'>" + column.ColumnName ?? "");
+                        sb.Append("<th style='border='1'>" + WebUtility.HtmlEncode(column.ColumnName));
                         sb.Append("</th>");
                     }
                 }
@@ -615,13 +626,13 @@ namespace Services_ELROLIA.Controllers
                                 if (iv == 5)
                                 {
                                     iv = 0;
-                                    sTemp = sTemp + strval + "<br>";
+                                    sTemp = sTemp + WebUtility.HtmlEncode(strval) + "<br>";
                                     bre = false;
                                 }
                                 else
                                 {
                                     iv++;
-                                    sTemp = sTemp + strval + ",";
+                                    sTemp = sTemp + WebUtility.HtmlEncode(strval) + ",";
                                     bre = true;
                                 }
 
@@ -640,7 +651,7 @@ namespace Services_ELROLIA.Controllers
                     if (!bColumn)
                     {
                         sb.Append("<td>");
-                        sb.Append(string.IsNullOrEmpty(row[column.ColumnName].ToString()) ? "&nbsp;" : row[column.ColumnName].ToString());
+                        sb.Append(string.IsNullOrEmpty(row[column.ColumnName].ToString()) ? "&nbsp;" : WebUtility.HtmlEncode(row[column.ColumnName].ToString()));
                         sb.Append("</td>");
                     }
                 }

@@ -42,6 +42,8 @@ namespace Services_ELROLIA.Controllers
 
         public DataTable ExecuteDataTable(ExecuteDataTable objDTOExecuteDataTable)
         {
+            if (!PmsGeneralRepo.Readable(objDTOExecuteDataTable.Table_Name_1))
+                throw new HttpResponseException(HttpStatusCode.Forbidden);
             sql_DtTbl = _objPmsGeneralRepo.ExecuteDataTable(objDTOExecuteDataTable);
             return sql_DtTbl;
         }
@@ -154,7 +156,7 @@ namespace Services_ELROLIA.Controllers
 
         public DataSet View_TreatmentTypeMapping(ExecuteDataTable objExecuteDataTable)
         {
-            objExecuteDataTable.Table_Name_1 = clsViewName.View_RandomizationDetail;
+            objExecuteDataTable.Table_Name_1 = clsTableName.StudyProductTreatmentTypeMapping;
             objExecuteDataTable.DataRetrieval_1 = Convert.ToInt32(Utilities.DataRetrievalModeEnum.ListAllFilter);
             sql_DS = _objPmsGeneralRepo.ExecuteDataSet(objExecuteDataTable);
             return sql_DS;
