@@ -5,7 +5,6 @@ using Services_ELROLIA.Controllers;
 using Services_LCS.Controllers;
 using System.Collections.Generic;
 using System.Linq;
-using Utility_LCS;
 using Xunit;
 using static Tests.TestDatabase;
 
@@ -37,8 +36,8 @@ namespace Tests
             Assert.Equal(receipt, controller.PmsGetInfoFromOuterBarcode(dto).Rows[0]["nReceiptNo"]);
             Assert.Equal(2, controller.PmsProductDuringDispense(dto).Rows[0]["iQty"]);
 
-            var approval = new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "p", sessionPass = Utilities.EncryptPassword("p") };
-            Assert.Equal("error", controller.Insert_ProductDispenseQAApprove(new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "x", sessionPass = approval.sessionPass }));
+            var approval = new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "Admin@123", iModifyBy = 1 };
+            Assert.Equal("error", controller.Insert_ProductDispenseQAApprove(new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "x", iModifyBy = 1 }));
             Assert.Equal("Approved", controller.Insert_ProductDispenseQAApprove(approval));
             Assert.Equal("Y", Rows(controller.DispenseAuthorizationforBlindedStudy(new DispenseAuthorizationforBlindedStudy { vWorkSpaceID = "WS-DS" })).Single()["cIsQAReview"].ToString());
         }
@@ -65,8 +64,8 @@ namespace Tests
             var controller = Api<PmsLineClearanceController>();
             string rows = JsonConvert.SerializeObject(new[] { new { vCheckPoint = "Area clean", cStatus = "Y", vRemark = "" }, new { vCheckPoint = "No old labels", cStatus = "N", vRemark = "found one" } });
             Assert.Equal("Saved", controller.InsertPmsLineClearance(new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC", vData = rows }));
-            var qa = new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC", vData = rows.Replace("\"N\"", "\"Y\""), Password = "qa", sessionPass = Utilities.EncryptPassword("qa") };
-            Assert.Equal("error", controller.InsertPmsLineClearanceForQA(new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC", vData = rows, Password = "no", sessionPass = qa.sessionPass }));
+            var qa = new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC", vData = rows.Replace("\"N\"", "\"Y\""), Password = "Admin@123", iModifyBy = 1 };
+            Assert.Equal("error", controller.InsertPmsLineClearanceForQA(new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC", vData = rows, Password = "no", iModifyBy = 1 }));
             Assert.Equal("Saved", controller.InsertPmsLineClearanceForQA(qa));
 
             var saved = controller.LineClearanceData(new PmsLineClearanceDTO { vWorkSpaceID = "WS-LC" }).Tables[0];

@@ -3,7 +3,6 @@ using BusinessOperation_LCS;
 using Services_LCS.Controllers;
 using System.Data;
 using System.Linq;
-using Utility_LCS;
 using Xunit;
 using static Tests.TestDatabase;
 
@@ -50,8 +49,8 @@ namespace Tests
             Assert.Empty(Rows(quality.QualityMovementData(new ProjectDetailDTO { vWorkSpaceID = "WS-MV", nProductNo = product + 1 })));
 
             var returns = Api<PmsProductReturnController>();
-            var review = new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "qa-pass", sessionPass = Utilities.EncryptPassword("qa-pass") };
-            Assert.Equal("error", returns.InsertPmsProductReturnDtlQA(new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "wrong", sessionPass = review.sessionPass }));
+            var review = new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "Admin@123", iModifyBy = 1 };
+            Assert.Equal("error", returns.InsertPmsProductReturnDtlQA(new ProductReceiptSelectioNData { nReceiptNo = receipt, Password = "wrong", iModifyBy = 1 }));
             Assert.Equal("N", controller.CheckIsQAReviewDone(ofReceipt));
             Assert.Equal("Approved", returns.InsertPmsProductReturnDtlQA(review));
             Assert.Equal("Y", controller.CheckIsQAReviewDone(ofReceipt));

@@ -39,7 +39,6 @@ namespace BusinessDTO_LCS
         public string vData { get; set; }
         public List<TableTypeLineClearance> Table { get; set; }
         public string Password { get; set; }
-        public string sessionPass { get; set; }
         public int iModifyBy { get; set; }
     }
 

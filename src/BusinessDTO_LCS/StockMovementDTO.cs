@@ -39,7 +39,6 @@ namespace BusinessDTO_LCS
         public string cIsQAReview { get; set; }
         public int DataopMode { get; set; }
         public string Password { get; set; }
-        public string sessionPass { get; set; }
         public string vRemark { get; set; }
         public int iModifyBy { get; set; }
     }

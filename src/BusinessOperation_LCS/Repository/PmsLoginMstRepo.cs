@@ -21,6 +21,12 @@ namespace BusinessOperation_LCS.Repository
             return DataAccess.ExecuteDataTable("SELECT " + UserColumns + UserTables + "WHERE u.vUserName = @usernameotp AND u.vUserTypeCode = @usertypecode", new { usernameotp, usertypecode });
         }
 
+        /// <summary>The stored form of user iUserId's password; "" for no such user.</summary>
+        public string GetLoginPass(int iUserId)
+        {
+            return System.Convert.ToString(DataAccess.ExecuteScalar("SELECT vLoginPass FROM Pms_UserMst WHERE iUserId = @iUserId", new { iUserId }));
+        }
+
         public DataTable GetSmsDetails(string usernameotp, string usertypecode)
         {
             return DataAccess.ExecuteDataTable("SELECT vSMSUrl, vSMSUser, vSMSPwd, vSMSSender FROM PmsSmsSetting LIMIT 1");

@@ -23,7 +23,7 @@ namespace Services_LCS.Controllers
         }
 
         [HttpGet]
-        public HttpResponseMessage AllStatusofStock(StatusOfStockDTO _StatusOfStockDTO)
+        public HttpResponseMessage AllStatusofStock([FromUri]StatusOfStockDTO _StatusOfStockDTO)
         {
             DataTable dtStatusofStock = _PmsStatusofStockMasterRepo.GetStatusofStockRepository(_StatusOfStockDTO);
             return Request.CreateResponse(HttpStatusCode.OK, dtStatusofStock);

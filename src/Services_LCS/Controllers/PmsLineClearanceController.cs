@@ -34,7 +34,7 @@ namespace Services_LCS.Controllers
 
         public string InsertPmsLineClearanceForQA([FromBody] PmsLineClearanceDTO objpms)
         {
-            string sessionpass = objpms.sessionPass;
+            string sessionpass = new PmsLoginMstRepo().GetLoginPass(objpms.iModifyBy);
             string encrypt_string = Utilities.EncryptPassword(objpms.Password);
 
             if (sessionpass.ToString() == encrypt_string.ToString())

@@ -56,6 +56,8 @@ namespace Services_LCS.Controllers
             string as_Dept = usernameotp;
 
             DataTable dt_userinfo = _IPmsLoginMstRepo.GetUser(usernameotp, usertypecode);
+            if (dt_userinfo.Rows.Count == 0)
+                return Request.CreateResponse(HttpStatusCode.NotFound);
 
             //Generate OTP
 
@@ -125,11 +127,11 @@ namespace Services_LCS.Controllers
                      try
                      {
                          HttpWebRequest httpreq = (HttpWebRequest)WebRequest.Create(apicmd);
-                         HttpWebResponse httpresp = (HttpWebResponse)httpreq.GetResponse();
-                         StreamReader sr = new StreamReader(httpresp.GetResponseStream());
-                         String results = sr.ReadToEnd();
-                         sr.Close();
-                         httpresp.Close();
+                         using (HttpWebResponse httpresp = (HttpWebResponse)httpreq.GetResponse())
+                         using (StreamReader sr = new StreamReader(httpresp.GetResponseStream()))
+                         {
+                             String results = sr.ReadToEnd();
+                         }
                      }
                      catch
                      {
@@ -191,7 +193,9 @@ namespace Services_LCS.Controllers
                          message.Body = EMAILSTR1;
 
                          int retryCount = 0;
-                         while (retryCount < 25)
+                         using (smtp)
+                         using (message)
+                         while (retryCount < 3)
                          {
                              try
                              {
@@ -199,8 +203,9 @@ namespace Services_LCS.Controllers
                              }
                              catch (System.Exception)
                              {
+                                 if (++retryCount == 3)
+                                     throw;
                                  Thread.Sleep(5000);
-                                 retryCount++;
                                  continue;
                              }
                              break;
@@ -209,7 +214,7 @@ namespace Services_LCS.Controllers
                      }
                      catch (Exception)
                      {
-                         throw new Exception();
+                         throw;
                      }
 
                  }

@@ -63,7 +63,7 @@ namespace Services_LCS.Controllers
 
         public string Insert_ProductDispenseQAApprove([FromBody] ProductReceiptSelectioNData ProductReceiptSelectioNData)
         {
-            string sessionpass = ProductReceiptSelectioNData.sessionPass;
+            string sessionpass = new PmsLoginMstRepo().GetLoginPass(ProductReceiptSelectioNData.iModifyBy);
             string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
             ProductReceiptSelectioNData.DataopMode =Convert.ToInt32(Utilities.DataObjOpenSaveModeEnum.Add);
             if (sessionpass.ToString() == encrypt_string.ToString())

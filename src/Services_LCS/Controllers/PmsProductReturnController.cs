@@ -18,7 +18,7 @@ namespace Services_LCS.Controllers
         public string InsertPmsProductReturnDtlQA([FromBody] ProductReceiptSelectioNData ProductReceiptSelectioNData)
         {
 
-            string sessionpass = ProductReceiptSelectioNData.sessionPass;
+            string sessionpass = new PmsLoginMstRepo().GetLoginPass(ProductReceiptSelectioNData.iModifyBy);
             string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
             ProductReceiptSelectioNData.cIsQAReview = "Y";
 
@@ -40,7 +40,7 @@ namespace Services_LCS.Controllers
 
         ProductReceiptSelectioNData.DataopMode = System.Convert.ToInt32(Utilities.DataObjOpenSaveModeEnum.Edit);
 
-            string sessionpass = ProductReceiptSelectioNData.sessionPass;
+            string sessionpass = new PmsLoginMstRepo().GetLoginPass(ProductReceiptSelectioNData.iModifyBy);
             string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
             if (sessionpass.ToString() == encrypt_string.ToString())
             {

@@ -49,7 +49,7 @@ namespace Services_LCS.Controllers
         /// Public methods on an ApiController are treated as actions by Web API, so this raw
         /// DataTable variant is reachable too.
         /// </summary>
-        public DataTable GetAllReasonDataTable(PmsReasonMstDTO objReasonMst)
+        public DataTable GetAllReasonDataTable([FromUri]PmsReasonMstDTO objReasonMst)
         {
             DataTable dt = _PmsResonRepo.GetReasonMaster(objReasonMst);
             return dt;

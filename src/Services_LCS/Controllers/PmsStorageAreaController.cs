@@ -38,7 +38,7 @@ namespace Services_LCS.Controllers
         }
 
         [HttpGet]
-        public HttpResponseMessage AllStorageArea(PmsStorageAreaDTO ObjPmsStorageArea)
+        public HttpResponseMessage AllStorageArea([FromUri]PmsStorageAreaDTO ObjPmsStorageArea)
         {
             DataTable dtStorageArea = _PmsStorageArea.GetStorageAreaMasterRepo(ObjPmsStorageArea);
             return Request.CreateResponse(HttpStatusCode.OK, dtStorageArea);

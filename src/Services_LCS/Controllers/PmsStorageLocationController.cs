@@ -19,7 +19,7 @@ namespace Services_LCS.Controllers
         }
 
         [HttpGet]
-        public HttpResponseMessage AllStorageLocationData(PmsStorageLocationDTO ObjStorageLocation)
+        public HttpResponseMessage AllStorageLocationData([FromUri]PmsStorageLocationDTO ObjStorageLocation)
         {
             DataTable dtblStudy = _IPmsStorage.GetAllPmsStorageMaster(ObjStorageLocation);
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);

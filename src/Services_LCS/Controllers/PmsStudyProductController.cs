@@ -90,21 +90,21 @@ namespace Services_LCS.Controllers
         }
 
         [HttpGet]
-        public HttpResponseMessage StudyProductDataForTransfer(ProductTransferDetail objProductTransferDetail)
+        public HttpResponseMessage StudyProductDataForTransfer([FromUri]ProductTransferDetail objProductTransferDetail)
         {
             DataTable dtStudyProduct = _objprdctRepo.StudyProductDataForTransferRepo(objProductTransferDetail);
             return Request.CreateResponse(HttpStatusCode.OK, dtStudyProduct);
         }
 
         [HttpGet]
-        public HttpResponseMessage AllApprovalDate(PmsStudyProductDTO _StudyProduct)
+        public HttpResponseMessage AllApprovalDate([FromUri]PmsStudyProductDTO _StudyProduct)
         {
             DataTable dtApprovalDate = _objprdctRepo.GetApprovalDateRepository(_StudyProduct);
             return Request.CreateResponse(HttpStatusCode.OK, dtApprovalDate);
         }
 
         [HttpGet]
-        public HttpResponseMessage StudyProductAuditTrailColor(PmsStudyProductDTO _StudyProduct)
+        public HttpResponseMessage StudyProductAuditTrailColor([FromUri]PmsStudyProductDTO _StudyProduct)
         {
             DataTable dtApprovalDate = _objprdctRepo.GetStudyProductAuditTrailColor(_StudyProduct);
             return Request.CreateResponse(HttpStatusCode.OK, dtApprovalDate);
