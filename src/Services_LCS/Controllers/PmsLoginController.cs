@@ -21,12 +21,12 @@ namespace Services_LCS.Controllers
 {
     public class PmsLoginController : ApiController
     {
-        private PmsLoginMstRepo _IPmsLoginMstRepo;
+        private PmsLoginMstRepo _PmsLoginMstRepo;
 
         public PmsLoginController()
         {
 
-            _IPmsLoginMstRepo = new PmsLoginMstRepo();
+            _PmsLoginMstRepo = new PmsLoginMstRepo();
         }
 
         public IEnumerable<string> Get()
@@ -36,7 +36,7 @@ namespace Services_LCS.Controllers
 
         public HttpResponseMessage GetUserprofile(string id)
         {
-            DataTable objdata = _IPmsLoginMstRepo.GetProfile(id);
+            DataTable objdata = _PmsLoginMstRepo.GetProfile(id);
             return Request.CreateResponse(HttpStatusCode.OK, objdata);
         }
 
@@ -55,7 +55,7 @@ namespace Services_LCS.Controllers
             string as_UserNameWeb = String.Empty;
             string as_Dept = usernameotp;
 
-            DataTable dt_userinfo = _IPmsLoginMstRepo.GetUser(usernameotp, usertypecode);
+            DataTable dt_userinfo = _PmsLoginMstRepo.GetUser(usernameotp, usertypecode);
             if (dt_userinfo.Rows.Count == 0)
                 return Request.CreateResponse(HttpStatusCode.NotFound);
 
@@ -98,7 +98,7 @@ namespace Services_LCS.Controllers
             //sms
 
             DataTable smsdetail = new DataTable();
-             smsdetail = _IPmsLoginMstRepo.GetSmsDetails(usernameotp,usertypecode);
+             smsdetail = _PmsLoginMstRepo.GetSmsDetails(usernameotp,usertypecode);
 
              if (dt_userinfo.Rows[0]["isMFASms"].ToString() == "Y")
              {
@@ -229,7 +229,7 @@ namespace Services_LCS.Controllers
 
              dt_userinfo = new DataTable();
 
-             lds_otp = _IPmsLoginMstRepo.Insert_Otp(userinfo, otp);
+             lds_otp = _PmsLoginMstRepo.Insert_Otp(userinfo, otp);
 
              return Request.CreateResponse(HttpStatusCode.OK, string.Empty); 
         
@@ -237,20 +237,20 @@ namespace Services_LCS.Controllers
 
         public HttpResponseMessage GetUserOTPInfo(string id)
         {
-            DataTable objdata = _IPmsLoginMstRepo.GetUserOTPInfo(id);
+            DataTable objdata = _PmsLoginMstRepo.GetUserOTPInfo(id);
             return Request.CreateResponse(HttpStatusCode.OK, objdata);
         }
 
         public HttpResponseMessage GetUserLocation(string id)
         {
-            DataTable objdata = _IPmsLoginMstRepo.GetUserLocation(id);
+            DataTable objdata = _PmsLoginMstRepo.GetUserLocation(id);
             return Request.CreateResponse(HttpStatusCode.OK, objdata);
         }
 
 
         public JsonResult PostLoginAuthentication(LoginDetails objLoginDetails)
         {
-            DataTable filltype = _IPmsLoginMstRepo.LoginAuthentication(objLoginDetails);
+            DataTable filltype = _PmsLoginMstRepo.LoginAuthentication(objLoginDetails);
 
             JsonResult jb = new JsonResult();
             jb.Data = filltype;
@@ -259,7 +259,7 @@ namespace Services_LCS.Controllers
 
         public JsonResult PostLoginAuthentication_2MFA(LoginDetails objLoginDetails)
         {
-            DataTable filltype = _IPmsLoginMstRepo.LoginAuthentication_2MFA(objLoginDetails);
+            DataTable filltype = _PmsLoginMstRepo.LoginAuthentication_2MFA(objLoginDetails);
 
             JsonResult jb = new JsonResult();
             jb.Data = filltype;
@@ -268,22 +268,22 @@ namespace Services_LCS.Controllers
 
         public DataTable ValidateBlockedData([FromBody]LoginDetails objLoginDetails)
         {
-            return _IPmsLoginMstRepo.ValidateBlockedData(objLoginDetails);
+            return _PmsLoginMstRepo.ValidateBlockedData(objLoginDetails);
         }
 
         public DataTable AssingLoginFailureDetails([FromBody]LoginDetails objLoginDetails)
         {
-            return _IPmsLoginMstRepo.AssingLoginFailureDetails(objLoginDetails);
+            return _PmsLoginMstRepo.AssingLoginFailureDetails(objLoginDetails);
         }
         public DataTable save_UserLoginDetails([FromBody]LoginDetails objLoginDetails)
         {
-            return _IPmsLoginMstRepo.save_UserLoginDetails(objLoginDetails);
+            return _PmsLoginMstRepo.save_UserLoginDetails(objLoginDetails);
         }
         public HttpResponseMessage GetADStatus(string vUserName, string vLoginPass)
         {
             string retstr;
 
-            retstr = _IPmsLoginMstRepo.GetADStatus(vUserName, vLoginPass);
+            retstr = _PmsLoginMstRepo.GetADStatus(vUserName, vLoginPass);
             return Request.CreateResponse(HttpStatusCode.OK, retstr);
 
         }

@@ -9,22 +9,22 @@ namespace Services_LCS.Controllers
 {
     public class PmsPeriodController : ApiController
     {
-        private PmsPeriodMasterRepo _IPmsPeriod;
+        private PmsPeriodMasterRepo _PmsPeriodMasterRepo;
 
         public PmsPeriodController()
         {
-            _IPmsPeriod = new PmsPeriodMasterRepo();
+            _PmsPeriodMasterRepo = new PmsPeriodMasterRepo();
         }
 
         public HttpResponseMessage GetAllPmsPeriod()
         {
-            DataTable objPmsPeriod = _IPmsPeriod.GetAllPmsPeriodMaster();
+            DataTable objPmsPeriod = _PmsPeriodMasterRepo.GetAllPmsPeriodMaster();
             return Request.CreateResponse(HttpStatusCode.OK, objPmsPeriod);
         }
 
         public void InsertDataPmsPeriod(PmsPeriodDTO ObjPmsPeriod)
         {
-            _IPmsPeriod.InsertPmsPeriodMaster(ObjPmsPeriod);
+            _PmsPeriodMasterRepo.InsertPmsPeriodMaster(ObjPmsPeriod);
         }
     }
 }

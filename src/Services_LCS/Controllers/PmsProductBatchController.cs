@@ -14,66 +14,66 @@ namespace Services_LCS.Controllers
     public class PmsProductBatchController : ApiController
     {
 
-        private PmsProductBatchMasterRepo _IpmsProductBatch;
+        private PmsProductBatchMasterRepo _PmsProductBatchMasterRepo;
 
         public PmsProductBatchController()
         {
-            _IpmsProductBatch = new PmsProductBatchMasterRepo();
+            _PmsProductBatchMasterRepo = new PmsProductBatchMasterRepo();
         }
 
         //Project_No
 
         public HttpResponseMessage GetProjectNo(string id, string projectno, string typecode)
         {
-            DataTable getprojectno = _IpmsProductBatch.GetProjectNoMaster(id, projectno, typecode);
+            DataTable getprojectno = _PmsProductBatchMasterRepo.GetProjectNoMaster(id, projectno, typecode);
             return Request.CreateResponse(HttpStatusCode.OK, getprojectno);
         }
 
         public HttpResponseMessage GetProjectNo_New(string id, string projectno, string typecode)
         {
-            DataTable getprojectno = _IpmsProductBatch.GetProjectNoMaster_New(id, projectno, typecode);
+            DataTable getprojectno = _PmsProductBatchMasterRepo.GetProjectNoMaster_New(id, projectno, typecode);
             return Request.CreateResponse(HttpStatusCode.OK, getprojectno);
         }
 
         public HttpResponseMessage GetProtocolAndSiteByView(string vStudyCode)
         {
-            DataTable getprojectno = _IpmsProductBatch.GetProtocolAndSiteByView(vStudyCode);
+            DataTable getprojectno = _PmsProductBatchMasterRepo.GetProtocolAndSiteByView(vStudyCode);
             return Request.CreateResponse(HttpStatusCode.OK, getprojectno);
         }
 
         public HttpResponseMessage GetProtocolAndSite(string vStudyCode)
         {
-            DataTable getprojectno = _IpmsProductBatch.GetProtocolAndSite(vStudyCode);
+            DataTable getprojectno = _PmsProductBatchMasterRepo.GetProtocolAndSite(vStudyCode);
             return Request.CreateResponse(HttpStatusCode.OK, getprojectno);
         }
 
         public HttpResponseMessage GetAllProductBatchData(string id)
         {
-            DataTable getproductbatch = _IpmsProductBatch.GetAllProductBatchDataMaster(id);
+            DataTable getproductbatch = _PmsProductBatchMasterRepo.GetAllProductBatchDataMaster(id);
             return Request.CreateResponse(HttpStatusCode.OK, getproductbatch);
         }
 
         public HttpResponseMessage GetProductNameProductBatch(string id)
         {
-            DataTable getproductbatch = _IpmsProductBatch.GetProductNameProductbatchMaster(id);
+            DataTable getproductbatch = _PmsProductBatchMasterRepo.GetProductNameProductbatchMaster(id);
             return Request.CreateResponse(HttpStatusCode.OK, getproductbatch);
         }
 
         public HttpResponseMessage GetSelectProductBatchData(string id)
         {
-            DataTable getselectproductbatch = _IpmsProductBatch.GetProductBatchDataIDMaster(id);
+            DataTable getselectproductbatch = _PmsProductBatchMasterRepo.GetProductBatchDataIDMaster(id);
             return Request.CreateResponse(HttpStatusCode.OK, getselectproductbatch);
         }
 
         public HttpResponseMessage GetAuditTrailData(string id)
         {
-            DataTable getaudittrial = _IpmsProductBatch.GetAuditTrailMaster(id);
+            DataTable getaudittrial = _PmsProductBatchMasterRepo.GetAuditTrailMaster(id);
             return Request.CreateResponse(HttpStatusCode.OK, getaudittrial);
         }
 
         public string InsertEditPmsProductBatch([FromBody] PmsProductBatchDTO ObjProductBatch)
         {
-            string resultProductbatch = _IpmsProductBatch.InsertPMSDataProductbatch(ObjProductBatch);
+            string resultProductbatch = _PmsProductBatchMasterRepo.InsertPMSDataProductbatch(ObjProductBatch);
             if (resultProductbatch == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -83,7 +83,7 @@ namespace Services_LCS.Controllers
 
         public HttpResponseMessage StudyProductBatchDataForTransfer(ProductTransferDetail objProductTransferDetail)
         {
-            DataTable getproductbatch = _IpmsProductBatch.StudyProductBatchDataForTransferRepo(objProductTransferDetail);
+            DataTable getproductbatch = _PmsProductBatchMasterRepo.StudyProductBatchDataForTransferRepo(objProductTransferDetail);
             return Request.CreateResponse(HttpStatusCode.OK, getproductbatch);
         }
 

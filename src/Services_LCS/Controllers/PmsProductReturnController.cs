@@ -7,11 +7,11 @@ namespace Services_LCS.Controllers
 {
     public class PmsProductReturnController : ApiController
     {
-        private PmsProductReturnMasterRepo _IpmsProductReceipt;
+        private PmsProductReturnMasterRepo _PmsProductReturnMasterRepo;
 
         public PmsProductReturnController()
         {
-            _IpmsProductReceipt = new PmsProductReturnMasterRepo();
+            _PmsProductReturnMasterRepo = new PmsProductReturnMasterRepo();
 
         }
 
@@ -25,7 +25,7 @@ namespace Services_LCS.Controllers
             ProductReceiptSelectioNData.DataopMode = System.Convert.ToInt32(Utilities.DataObjOpenSaveModeEnum.Add);
             if (sessionpass.ToString() == encrypt_string.ToString())
             {
-                string resultProductReceipt = _IpmsProductReceipt.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
+                string resultProductReceipt = _PmsProductReturnMasterRepo.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
 
                 return resultProductReceipt;
             }
@@ -44,7 +44,7 @@ namespace Services_LCS.Controllers
             string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
             if (sessionpass.ToString() == encrypt_string.ToString())
             {
-                string resultProductReceipt = _IpmsProductReceipt.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
+                string resultProductReceipt = _PmsProductReturnMasterRepo.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
 
                 return resultProductReceipt;
             }

@@ -10,12 +10,12 @@ namespace Services_LCS.Controllers
     public class PmsSiteMasterController : ApiController
     {
 
-        PmsSiteMasterRepo _ObjPmsStudyMasterRepo = new PmsSiteMasterRepo();
+        PmsSiteMasterRepo _ObjPmsSiteMasterRepo = new PmsSiteMasterRepo();
 
         [HttpPost]
         public string save_SiteMaster(PmsSiteMasterDTO ObjPmsSiteMasterDTO)
         {
-            string ObjPmsStudyMaster = _ObjPmsStudyMasterRepo.save_SiteMaster(ObjPmsSiteMasterDTO);
+            string ObjPmsStudyMaster = _ObjPmsSiteMasterRepo.save_SiteMaster(ObjPmsSiteMasterDTO);
             if (ObjPmsStudyMaster == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -26,21 +26,21 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public int GetSiteChildCount(int id)
         {
-            int ObjPmsUserMasterRepo = _ObjPmsStudyMasterRepo.GetSiteChildCount(id);
+            int ObjPmsUserMasterRepo = _ObjPmsSiteMasterRepo.GetSiteChildCount(id);
             return ObjPmsUserMasterRepo;
         }
 
         [HttpPost]
         public string UserActivity(PmsGet_UserActivity ObjGet_UserActivity)
         {
-            string UserActivity = _ObjPmsStudyMasterRepo.Get_UserActivity(ObjGet_UserActivity);
+            string UserActivity = _ObjPmsSiteMasterRepo.Get_UserActivity(ObjGet_UserActivity);
             return UserActivity;
         }
 
         [HttpPost]
         public String SaveUserActivity(PmsSave_UserActivity ObjPmsSave_UserActivity)
         {
-            string SaveUserActivity = _ObjPmsStudyMasterRepo.Save_UserActivity(ObjPmsSave_UserActivity);
+            string SaveUserActivity = _ObjPmsSiteMasterRepo.Save_UserActivity(ObjPmsSave_UserActivity);
             return SaveUserActivity;
         }
     }

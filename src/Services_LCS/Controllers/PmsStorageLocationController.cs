@@ -12,44 +12,44 @@ namespace Services_LCS.Controllers
     public class PmsStorageLocationController : ApiController
     {
 
-        PmsStorageLOCMasterRepo _IPmsStorage;
+        PmsStorageLOCMasterRepo _PmsStorageLOCMasterRepo;
         public PmsStorageLocationController()
         {
-            _IPmsStorage = new PmsStorageLOCMasterRepo();
+            _PmsStorageLOCMasterRepo = new PmsStorageLOCMasterRepo();
         }
 
         [HttpGet]
         public HttpResponseMessage AllStorageLocationData([FromUri]PmsStorageLocationDTO ObjStorageLocation)
         {
-            DataTable dtblStudy = _IPmsStorage.GetAllPmsStorageMaster(ObjStorageLocation);
+            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetAllPmsStorageMaster(ObjStorageLocation);
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
         }
 
         [HttpGet]
         public HttpResponseMessage GetSelectStorageLocationData(string id)
         {
-            DataTable dtblStudy = _IPmsStorage.GetSelectPmsStorageMaster(id);
+            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetSelectPmsStorageMaster(id);
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
         }
 
         [HttpGet]
         public HttpResponseMessage GetAllStorageLocationMst()
         {
-            DataTable dtblStudy = _IPmsStorage.GetAllLocationMasterRepo();
+            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetAllLocationMasterRepo();
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
         }
 
         [HttpGet]
         public HttpResponseMessage GetAuditTrailData(string id)
         {
-            DataTable dtblStudy = _IPmsStorage.GetSelectStorageAuditData(id);
+            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetSelectStorageAuditData(id);
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
         }
 
         [HttpPost]
         public string InsertEditPmsStorageLocation([FromBody] PmsStorageLocationDTO ObjStorageLocation)
         {
-            string ObjPmsAuditTrailMaster = _IPmsStorage.InsertPMSDataStorage(ObjStorageLocation);
+            string ObjPmsAuditTrailMaster = _PmsStorageLOCMasterRepo.InsertPMSDataStorage(ObjStorageLocation);
             if (ObjPmsAuditTrailMaster == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -60,13 +60,13 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public IEnumerable<UserList> GetUserListData()
         {
-            IEnumerable<UserList> dtblStudy = _IPmsStorage.GetUserList();
+            IEnumerable<UserList> dtblStudy = _PmsStorageLOCMasterRepo.GetUserList();
             return dtblStudy;
         }
         [HttpPost]
         public string PostAddUserRights([FromBody] UserRights ObjStorageLocation)
         {
-            string ObjAddUserData = _IPmsStorage.InsertUserRightsData(ObjStorageLocation);
+            string ObjAddUserData = _PmsStorageLOCMasterRepo.InsertUserRightsData(ObjStorageLocation);
             if (ObjAddUserData == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -77,7 +77,7 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetUserRightsDataListByLctnNo(string id, int iUserNo)
         {
-            DataTable dtblStudy = _IPmsStorage.GetUserRightsListByLctnNo(id, iUserNo);
+            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetUserRightsListByLctnNo(id, iUserNo);
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
         }
 
@@ -85,14 +85,14 @@ namespace Services_LCS.Controllers
         public HttpResponseMessage GetUserRightsForLctnData(string id, int iUserNo)
         {
             string location = Convert.ToString(id);
-            DataTable dtblStudy = _IPmsStorage.GetUserRightsForLocation(location, iUserNo);
+            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetUserRightsForLocation(location, iUserNo);
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
         }
 
         [HttpPost]
         public string PostEditUserRights([FromBody] UserRights ObjStorageLocation)
         {
-            string ObjAddUserData = _IPmsStorage.EditUserRightsData(ObjStorageLocation);
+            string ObjAddUserData = _PmsStorageLOCMasterRepo.EditUserRightsData(ObjStorageLocation);
             if (ObjAddUserData == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -103,7 +103,7 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetProfileWiseMenu(string id)
         {
-            DataTable dtStudySite = _IPmsStorage.GetProfileWiseMenu(id);
+            DataTable dtStudySite = _PmsStorageLOCMasterRepo.GetProfileWiseMenu(id);
             return Request.CreateResponse(HttpStatusCode.OK, dtStudySite);
         }
 
@@ -113,7 +113,7 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetInActiveLocation()
         {
-            DataTable dtStorageLocationMaster = _IPmsStorage.GetInActiveLocationMasterRepo();
+            DataTable dtStorageLocationMaster = _PmsStorageLOCMasterRepo.GetInActiveLocationMasterRepo();
             return Request.CreateResponse(HttpStatusCode.OK, dtStorageLocationMaster);
         }
 

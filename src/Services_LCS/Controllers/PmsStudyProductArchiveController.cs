@@ -7,10 +7,10 @@ namespace Services_LCS.Controllers
 {
     public class PmsStudyProductArchiveController : ApiController
     {
-        PmsProductArchiveMasterRepo _IPmsArchive;
+        PmsProductArchiveMasterRepo _PmsProductArchiveMasterRepo;
         public PmsStudyProductArchiveController()
         {
-            _IPmsArchive = new PmsProductArchiveMasterRepo();
+            _PmsProductArchiveMasterRepo = new PmsProductArchiveMasterRepo();
         }
     }
 }
