@@ -32,9 +32,9 @@ namespace BusinessOperation_LCS.Repository
             return DataAccess.ExecuteDataTable("SELECT vSMSUrl, vSMSUser, vSMSPwd, vSMSSender FROM PmsSmsSetting LIMIT 1");
         }
 
-        public DataSet Insert_Otp(string userinfo, string otp)
+        public DataSet Insert_Otp(string iUserId, string otp)
         {
-            return DataAccess.ExecuteDataSet("INSERT INTO PmsUserOtp (iUserId, vOTP, dCreatedOn) VALUES (@userinfo, @otp, NOW()); SELECT * FROM PmsUserOtp WHERE nOtpNo = LAST_INSERT_ID();", new { userinfo, otp });
+            return DataAccess.ExecuteDataSet("INSERT INTO PmsUserOtp (iUserId, vOTP, dCreatedOn) VALUES (@iUserId, @otp, NOW()); SELECT * FROM PmsUserOtp WHERE nOtpNo = LAST_INSERT_ID();", new { iUserId, otp });
         }
 
         public DataTable GetUserOTPInfo(string id)

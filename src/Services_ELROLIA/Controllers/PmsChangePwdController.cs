@@ -9,11 +9,11 @@ namespace Services_ELROLIA.Controllers
 {
     public class PmsChangePwdController : ApiController
     {
-        PmsChangePwd objPmsGeneralRepo;
+        PmsChangePwd objPmsChangePwd;
 
         public PmsChangePwdController()
         {
-            objPmsGeneralRepo = new PmsChangePwd();
+            objPmsChangePwd = new PmsChangePwd();
         }
 
         #region "Insert Change Password"
@@ -24,7 +24,7 @@ namespace Services_ELROLIA.Controllers
         /// <returns></returns>
         public HttpResponseMessage Insert_ChangePassword([FromBody] ChangePasswordData _PmsChangePasswordDTO)
         {
-            DataSet dt = objPmsGeneralRepo.Insert_ChangePassword(_PmsChangePasswordDTO);
+            DataSet dt = objPmsChangePwd.Insert_ChangePassword(_PmsChangePasswordDTO);
             return Request.CreateResponse(HttpStatusCode.OK, dt);
         }
         #endregion

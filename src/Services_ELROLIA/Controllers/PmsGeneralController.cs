@@ -81,15 +81,15 @@ namespace Services_ELROLIA.Controllers
 
         public string QtyDetail([FromBody] BusinessDTO_ELROLIA.PmsStudyProductReceiptDTO objProductreceipt)
         {
-            string dt = objPmsGeneralRepo.GetQtyDetailRepo(objProductreceipt);
-            return dt;
+            string sQty = objPmsGeneralRepo.GetQtyDetailRepo(objProductreceipt);
+            return sQty;
         }
 
         // DAta of Product transfer
         public string QtyDetailForProductTransfer([FromBody] BusinessDTO_ELROLIA.PmsStudyProductReceiptDTO objProductreceipt)
         {
-            string dt = objPmsGeneralRepo.GetQtyDetailRepocitoryForProductTransfer(objProductreceipt);
-            return dt;
+            string sQty = objPmsGeneralRepo.GetQtyDetailRepocitoryForProductTransfer(objProductreceipt);
+            return sQty;
         }
 
         #endregion
@@ -301,8 +301,8 @@ namespace Services_ELROLIA.Controllers
         #region "ArchiveQuantity"
         public string ArchiveQuantity([FromBody] BusinessDTO_ELROLIA.PmsStudyProductReceiptDTO objProductreceipt)
         {
-            string dt = objPmsGeneralRepo.ArchiveQuantityRepo(objProductreceipt);
-            return dt;
+            string sQty = objPmsGeneralRepo.ArchiveQuantityRepo(objProductreceipt);
+            return sQty;
         }
         #endregion
 

@@ -268,8 +268,8 @@ namespace Services_ELROLIA.Controllers
 
         public HttpResponseMessage View_ProjectManager()
         {
-            DataTable _objDS = _PmsRecordFetch.View_ProjectManager();
-            return Request.CreateResponse(HttpStatusCode.OK, _objDS);
+            DataTable _vDataTable = _PmsRecordFetch.View_ProjectManager();
+            return Request.CreateResponse(HttpStatusCode.OK, _vDataTable);
         }
         public DataSet View_StudyProductKitTypeMapping(ExecuteDataTable objExecuteDataTable)
         {
@@ -291,8 +291,8 @@ namespace Services_ELROLIA.Controllers
         }
         public HttpResponseMessage GetVisitMappingProjectWise(string id)
         {
-            DataSet _vDataTable = _PmsRecordFetch.GetVisitMappingProjectWise(id);
-            return Request.CreateResponse(HttpStatusCode.OK, _vDataTable);
+            DataSet _vDataDS = _PmsRecordFetch.GetVisitMappingProjectWise(id);
+            return Request.CreateResponse(HttpStatusCode.OK, _vDataDS);
         }
         public DataSet View_WorkspaceSubjectMst(ExecuteDataTable objExecuteDataTable)
         {

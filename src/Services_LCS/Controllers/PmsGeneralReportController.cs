@@ -50,8 +50,8 @@ namespace Services_LCS.Controllers
         }
         public HttpResponseMessage Proc_WeeklyPendingVisitWiseKit(KiTypeDTO _objKitTypeDTO)
         {
-            DataTable filltype = _ObjPmsStockReceipt.Proc_WeeklyPendingVisitWiseKit(_objKitTypeDTO);
-            return Request.CreateResponse(HttpStatusCode.OK, filltype);
+            DataTable dtPendingKit = _ObjPmsStockReceipt.Proc_WeeklyPendingVisitWiseKit(_objKitTypeDTO);
+            return Request.CreateResponse(HttpStatusCode.OK, dtPendingKit);
         }
         public DataTable PostGetEmailSetup([FromBody] EmailSetupDTO objpms)
         {

@@ -28,8 +28,8 @@ namespace Services_LCS.Controllers
         public string InsertPmsLineClearance([FromBody]PmsLineClearanceDTO objpms)
         {
             objpms.Table = Utilities.ConvertDataTable<TableTypeLineClearance>(JsonConvert.DeserializeObject<System.Data.DataTable>(objpms.vData), "");
-            string ressult = _ObjPmsLineClearance.InsertPmsLineClearance(objpms);
-            return ressult;
+            string result = _ObjPmsLineClearance.InsertPmsLineClearance(objpms);
+            return result;
         }
 
         public string InsertPmsLineClearanceForQA([FromBody] PmsLineClearanceDTO objpms)
@@ -41,8 +41,8 @@ namespace Services_LCS.Controllers
             {
                 objpms.Table = Utilities.ConvertDataTable<TableTypeLineClearance>(JsonConvert.DeserializeObject<System.Data.DataTable>(objpms.vData), "");
 
-                string ressult = _ObjPmsLineClearance.InsertPmsLineClearanceForQA(objpms);
-                return ressult;
+                string result = _ObjPmsLineClearance.InsertPmsLineClearanceForQA(objpms);
+                return result;
             }
             else
             {
@@ -55,8 +55,8 @@ namespace Services_LCS.Controllers
         //audit
         public DataTable LineClearanceAuditData([FromBody]PmsLineClearanceDTO objpms)
         {
-            DataTable ts = _ObjPmsLineClearance.LineClearanceAuditData(objpms);
-            return ts;
+            DataTable dtAudit = _ObjPmsLineClearance.LineClearanceAuditData(objpms);
+            return dtAudit;
         }
 
 

@@ -52,8 +52,8 @@ namespace Services_LCS.Controllers
             string as_SMSUser = String.Empty;
             string as_SMSPwd = String.Empty;
             string as_SMSSender = String.Empty;
-            string as_UserNameWeb = String.Empty;
-            string as_Dept = usernameotp;
+            string as_WebUrl = String.Empty;
+            string as_UserName = usernameotp;
 
             DataTable dt_userinfo = _PmsLoginMstRepo.GetUser(usernameotp, usertypecode);
             if (dt_userinfo.Rows.Count == 0)
@@ -89,11 +89,11 @@ namespace Services_LCS.Controllers
             rnd.Dispose();
             
             string otp=forReturn;
-            string userinfo = Convert.ToString(dt_userinfo.Rows[0]["iuserId"]);
+            string as_UserId = Convert.ToString(dt_userinfo.Rows[0]["iuserId"]);
             as_Mobile = Convert.ToString(dt_userinfo.Rows[0]["vPhoneNo"]);
             as_EmailID = Convert.ToString(dt_userinfo.Rows[0]["vEmailId"]);
             string as_DeptName = Convert.ToString(dt_userinfo.Rows[0]["vDeptName"]);
-            as_UserNameWeb = "https://www.vendor.example";
+            as_WebUrl = "https://www.vendor.example";
           
             //sms
 
@@ -105,7 +105,7 @@ namespace Services_LCS.Controllers
                  if (as_Mobile != "")
                  {
                     
-                     string TelemarktingSMS = otp + " Is your OTP. Kindly use this OTP to access SmartR. Please do not share with anyone. Contoso Labs " + as_UserNameWeb;
+                     string TelemarktingSMS = otp + " Is your OTP. Kindly use this OTP to access SmartR. Please do not share with anyone. Contoso Labs " + as_WebUrl;
 
 
                      if (smsdetail.Rows.Count > 0)
@@ -181,7 +181,7 @@ namespace Services_LCS.Controllers
                              "<span style=\"width:100%; text-align:center; font-family:Verdana; font-size:12px;margin-left: 270px\">one time access Details</span><br>" +
                         "--------------------------------------------------------------------------------------------<br>" +
 
-                        "Requested By&ensp;&ensp;&ensp; : " + as_Dept + "<br>" +
+                        "Requested By&ensp;&ensp;&ensp; : " + as_UserName + "<br>" +
                         "Requested Date &ensp;: " + DateTime.Now + "<br>" +
                         "OTP &ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp; : <b>" + otp + "</b><br><br>" +
 
@@ -229,7 +229,7 @@ namespace Services_LCS.Controllers
 
              dt_userinfo = new DataTable();
 
-             lds_otp = _PmsLoginMstRepo.Insert_Otp(userinfo, otp);
+             lds_otp = _PmsLoginMstRepo.Insert_Otp(as_UserId, otp);
 
              return Request.CreateResponse(HttpStatusCode.OK, string.Empty); 
         
@@ -250,19 +250,19 @@ namespace Services_LCS.Controllers
 
         public JsonResult PostLoginAuthentication(LoginDetails objLoginDetails)
         {
-            DataTable filltype = _PmsLoginMstRepo.LoginAuthentication(objLoginDetails);
+            DataTable dtUser = _PmsLoginMstRepo.LoginAuthentication(objLoginDetails);
 
             JsonResult jb = new JsonResult();
-            jb.Data = filltype;
+            jb.Data = dtUser;
             return jb;
         }
 
         public JsonResult PostLoginAuthentication_2MFA(LoginDetails objLoginDetails)
         {
-            DataTable filltype = _PmsLoginMstRepo.LoginAuthentication_2MFA(objLoginDetails);
+            DataTable dtUser = _PmsLoginMstRepo.LoginAuthentication_2MFA(objLoginDetails);
 
             JsonResult jb = new JsonResult();
-            jb.Data = filltype;
+            jb.Data = dtUser;
             return jb;
         }
 

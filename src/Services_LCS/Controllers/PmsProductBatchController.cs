@@ -37,14 +37,14 @@ namespace Services_LCS.Controllers
 
         public HttpResponseMessage GetProtocolAndSiteByView(string vStudyCode)
         {
-            DataTable getprojectno = _PmsProductBatchMasterRepo.GetProtocolAndSiteByView(vStudyCode);
-            return Request.CreateResponse(HttpStatusCode.OK, getprojectno);
+            DataTable getprotocolandsite = _PmsProductBatchMasterRepo.GetProtocolAndSiteByView(vStudyCode);
+            return Request.CreateResponse(HttpStatusCode.OK, getprotocolandsite);
         }
 
         public HttpResponseMessage GetProtocolAndSite(string vStudyCode)
         {
-            DataTable getprojectno = _PmsProductBatchMasterRepo.GetProtocolAndSite(vStudyCode);
-            return Request.CreateResponse(HttpStatusCode.OK, getprojectno);
+            DataTable getprotocolandsite = _PmsProductBatchMasterRepo.GetProtocolAndSite(vStudyCode);
+            return Request.CreateResponse(HttpStatusCode.OK, getprotocolandsite);
         }
 
         public HttpResponseMessage GetAllProductBatchData(string id)
@@ -67,8 +67,8 @@ namespace Services_LCS.Controllers
 
         public HttpResponseMessage GetAuditTrailData(string id)
         {
-            DataTable getaudittrial = _PmsProductBatchMasterRepo.GetAuditTrailMaster(id);
-            return Request.CreateResponse(HttpStatusCode.OK, getaudittrial);
+            DataTable getaudittrail = _PmsProductBatchMasterRepo.GetAuditTrailMaster(id);
+            return Request.CreateResponse(HttpStatusCode.OK, getaudittrail);
         }
 
         public string InsertEditPmsProductBatch([FromBody] PmsProductBatchDTO ObjProductBatch)

@@ -71,8 +71,8 @@ namespace Services_LCS.Controllers
 
         public string UnitDetail([FromBody] PmsStudyProductReceiptDTO objProductreceipt)
         {
-            var resout = _PmsProductInterStorageTransferRepo.GetUnitDetailRepo(objProductreceipt);
-            return resout;
+            var resultUnit = _PmsProductInterStorageTransferRepo.GetUnitDetailRepo(objProductreceipt);
+            return resultUnit;
         }
 
         public string CheckAvailableStock([FromBody] PmsStudyProductReceiptDTO objProductreceipt)

@@ -33,15 +33,15 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetScopeData()
         {
-            DataTable dtblCombination = _ObjPmsScopeMasterRepo.GetScopeWiseProject();
-            return Request.CreateResponse(HttpStatusCode.OK, dtblCombination);
+            DataTable dtblScope = _ObjPmsScopeMasterRepo.GetScopeWiseProject();
+            return Request.CreateResponse(HttpStatusCode.OK, dtblScope);
         }
 
         [HttpPost]
         public HttpResponseMessage InsertUpdateScopeMaster([FromBody]PmsScopeMasterDTO ObjPmsScopeMaster)
         {
-            DataTable dtblCombination = _ObjPmsScopeMasterRepo.UpdateScopeWiseProject(ObjPmsScopeMaster);
-            return Request.CreateResponse(HttpStatusCode.OK, dtblCombination);
+            DataTable dtblScope = _ObjPmsScopeMasterRepo.UpdateScopeWiseProject(ObjPmsScopeMaster);
+            return Request.CreateResponse(HttpStatusCode.OK, dtblScope);
         }
     }
 }

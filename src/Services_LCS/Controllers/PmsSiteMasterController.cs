@@ -15,19 +15,19 @@ namespace Services_LCS.Controllers
         [HttpPost]
         public string save_SiteMaster(PmsSiteMasterDTO ObjPmsSiteMasterDTO)
         {
-            string ObjPmsStudyMaster = _ObjPmsSiteMasterRepo.save_SiteMaster(ObjPmsSiteMasterDTO);
-            if (ObjPmsStudyMaster == null)
+            string ObjPmsSiteMaster = _ObjPmsSiteMasterRepo.save_SiteMaster(ObjPmsSiteMasterDTO);
+            if (ObjPmsSiteMaster == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
             }
-            return ObjPmsStudyMaster;
+            return ObjPmsSiteMaster;
         }
 
         [HttpGet]
         public int GetSiteChildCount(int id)
         {
-            int ObjPmsUserMasterRepo = _ObjPmsSiteMasterRepo.GetSiteChildCount(id);
-            return ObjPmsUserMasterRepo;
+            int iSiteChildCount = _ObjPmsSiteMasterRepo.GetSiteChildCount(id);
+            return iSiteChildCount;
         }
 
         [HttpPost]

@@ -13,12 +13,12 @@ namespace Services_LCS.Controllers
         [HttpPost]
         public string InsertDataSponserMaster(PmsSponserMasterDTO ObjPmsSponserMasterDTO)
         {
-            string ObjPmsUserMaster = _ObjPmsSponserMasterRepo.InsertDataClientMaster(ObjPmsSponserMasterDTO);
-            if (ObjPmsUserMaster == null)
+            string ObjPmsSponserMaster = _ObjPmsSponserMasterRepo.InsertDataClientMaster(ObjPmsSponserMasterDTO);
+            if (ObjPmsSponserMaster == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
             }
-            return ObjPmsUserMaster;
+            return ObjPmsSponserMaster;
         }
 
     }

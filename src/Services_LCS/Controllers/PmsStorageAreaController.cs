@@ -19,15 +19,15 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetStorageLocation()
         {
-            DataTable dtStudySite = _PmsStorageArea.GetStorageLocationRepo();
-            return Request.CreateResponse(HttpStatusCode.OK, dtStudySite);
+            DataTable dtStorageLocation = _PmsStorageArea.GetStorageLocationRepo();
+            return Request.CreateResponse(HttpStatusCode.OK, dtStorageLocation);
         }
 
         [HttpGet]
         public HttpResponseMessage GetStorageType(string id)
         {
-            DataTable dtStudySite = _PmsStorageArea.GetStorageAreaRepo(id);
-            return Request.CreateResponse(HttpStatusCode.OK, dtStudySite);
+            DataTable dtStorageType = _PmsStorageArea.GetStorageAreaRepo(id);
+            return Request.CreateResponse(HttpStatusCode.OK, dtStorageType);
         }
 
         [HttpPost]

@@ -21,47 +21,47 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage AllStorageLocationData([FromUri]PmsStorageLocationDTO ObjStorageLocation)
         {
-            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetAllPmsStorageMaster(ObjStorageLocation);
-            return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
+            DataTable dtStorageLocation = _PmsStorageLOCMasterRepo.GetAllPmsStorageMaster(ObjStorageLocation);
+            return Request.CreateResponse(HttpStatusCode.OK, dtStorageLocation);
         }
 
         [HttpGet]
         public HttpResponseMessage GetSelectStorageLocationData(string id)
         {
-            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetSelectPmsStorageMaster(id);
-            return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
+            DataTable dtStorageLocation = _PmsStorageLOCMasterRepo.GetSelectPmsStorageMaster(id);
+            return Request.CreateResponse(HttpStatusCode.OK, dtStorageLocation);
         }
 
         [HttpGet]
         public HttpResponseMessage GetAllStorageLocationMst()
         {
-            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetAllLocationMasterRepo();
-            return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
+            DataTable dtStorageLocation = _PmsStorageLOCMasterRepo.GetAllLocationMasterRepo();
+            return Request.CreateResponse(HttpStatusCode.OK, dtStorageLocation);
         }
 
         [HttpGet]
         public HttpResponseMessage GetAuditTrailData(string id)
         {
-            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetSelectStorageAuditData(id);
-            return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
+            DataTable dtpmsAuditTrail = _PmsStorageLOCMasterRepo.GetSelectStorageAuditData(id);
+            return Request.CreateResponse(HttpStatusCode.OK, dtpmsAuditTrail);
         }
 
         [HttpPost]
         public string InsertEditPmsStorageLocation([FromBody] PmsStorageLocationDTO ObjStorageLocation)
         {
-            string ObjPmsAuditTrailMaster = _PmsStorageLOCMasterRepo.InsertPMSDataStorage(ObjStorageLocation);
-            if (ObjPmsAuditTrailMaster == null)
+            string ObjPmsStorageLocationMaster = _PmsStorageLOCMasterRepo.InsertPMSDataStorage(ObjStorageLocation);
+            if (ObjPmsStorageLocationMaster == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
             }
-            return ObjPmsAuditTrailMaster;
+            return ObjPmsStorageLocationMaster;
         }
 
         [HttpGet]
         public IEnumerable<UserList> GetUserListData()
         {
-            IEnumerable<UserList> dtblStudy = _PmsStorageLOCMasterRepo.GetUserList();
-            return dtblStudy;
+            IEnumerable<UserList> lstUser = _PmsStorageLOCMasterRepo.GetUserList();
+            return lstUser;
         }
         [HttpPost]
         public string PostAddUserRights([FromBody] UserRights ObjStorageLocation)
@@ -77,16 +77,16 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetUserRightsDataListByLctnNo(string id, int iUserNo)
         {
-            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetUserRightsListByLctnNo(id, iUserNo);
-            return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
+            DataTable dtUserRights = _PmsStorageLOCMasterRepo.GetUserRightsListByLctnNo(id, iUserNo);
+            return Request.CreateResponse(HttpStatusCode.OK, dtUserRights);
         }
 
         [HttpGet]
         public HttpResponseMessage GetUserRightsForLctnData(string id, int iUserNo)
         {
             string location = Convert.ToString(id);
-            DataTable dtblStudy = _PmsStorageLOCMasterRepo.GetUserRightsForLocation(location, iUserNo);
-            return Request.CreateResponse(HttpStatusCode.OK, dtblStudy);
+            DataTable dtUserRights = _PmsStorageLOCMasterRepo.GetUserRightsForLocation(location, iUserNo);
+            return Request.CreateResponse(HttpStatusCode.OK, dtUserRights);
         }
 
         [HttpPost]
@@ -103,8 +103,8 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetProfileWiseMenu(string id)
         {
-            DataTable dtStudySite = _PmsStorageLOCMasterRepo.GetProfileWiseMenu(id);
-            return Request.CreateResponse(HttpStatusCode.OK, dtStudySite);
+            DataTable dtProfileWiseMenu = _PmsStorageLOCMasterRepo.GetProfileWiseMenu(id);
+            return Request.CreateResponse(HttpStatusCode.OK, dtProfileWiseMenu);
         }
 
 

@@ -19,15 +19,15 @@ namespace Services_LCS.Controllers
         [HttpPost]
         public string InsertEditStorageType([FromBody] PmsStorageTypeDTO ObjPmsStorageType)
         {
-            string ObjPmsUserTypeMaster = _PmsStorageTypeMasterRepo.InsertEditStorageType(ObjPmsStorageType);
-            return ObjPmsUserTypeMaster;
+            string ObjPmsStorageTypeMaster = _PmsStorageTypeMasterRepo.InsertEditStorageType(ObjPmsStorageType);
+            return ObjPmsStorageTypeMaster;
         }
 
         [HttpGet]
         public HttpResponseMessage GetStoragetype(string id)
         {
-            DataTable dtStudySite = _PmsStorageTypeMasterRepo.GetStorageTypeMasterRepo(id);
-            return Request.CreateResponse(HttpStatusCode.OK, dtStudySite);
+            DataTable dtStorageType = _PmsStorageTypeMasterRepo.GetStorageTypeMasterRepo(id);
+            return Request.CreateResponse(HttpStatusCode.OK, dtStorageType);
         }
         [HttpGet]
         public HttpResponseMessage GetStorageTypeAuditTrail(string id)

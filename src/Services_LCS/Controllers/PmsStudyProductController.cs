@@ -106,15 +106,15 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage StudyProductAuditTrailColor([FromUri]PmsStudyProductDTO _StudyProduct)
         {
-            DataTable dtApprovalDate = _objprdctRepo.GetStudyProductAuditTrailColor(_StudyProduct);
-            return Request.CreateResponse(HttpStatusCode.OK, dtApprovalDate);
+            DataTable dtAuditTrailColor = _objprdctRepo.GetStudyProductAuditTrailColor(_StudyProduct);
+            return Request.CreateResponse(HttpStatusCode.OK, dtAuditTrailColor);
         }
 
         [HttpPost]
         public string GetStudyProductVerification(int id)
         {
-            string ObjPmsUserMaster = _objprdctRepo.GetStudyProductVerification(id);
-            return ObjPmsUserMaster;
+            string ObjStudyProduct = _objprdctRepo.GetStudyProductVerification(id);
+            return ObjStudyProduct;
         }
 
     }
