@@ -42,8 +42,7 @@ namespace Services_ELROLIA.Controllers
         /// <returns></returns>
         public HttpResponseMessage GetFilePathDataProjectWise(string id, string projectno)
         {
-            string ProjectNo = projectno;
-            DataTable dt = _PmsDocumentMasterRepo.GetFilePathMasterRepo(id, ProjectNo);
+            DataTable dt = _PmsDocumentMasterRepo.GetFilePathMasterRepo(id, projectno);
             return Request.CreateResponse(HttpStatusCode.OK, dt);
         }
         #endregion

@@ -27,8 +27,7 @@ namespace Services_ELROLIA.Controllers
         /// <returns></returns>
         public DataTable AuditTrail([FromBody] BusinessDTO_ELROLIA.AuditTrailDTO ObjAuditTrailDTO)
         {
-            DataTable dtReturn = new DataTable();
-            dtReturn = objPmsGeneralRepo.GetAuditTrail(ObjAuditTrailDTO);
+            DataTable dtReturn = objPmsGeneralRepo.GetAuditTrail(ObjAuditTrailDTO);
             if (dtReturn == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -244,8 +243,7 @@ namespace Services_ELROLIA.Controllers
         /// <returns></returns>
         public DataTable Insert_SetProjectMst([FromBody] BusinessDTO_ELROLIA.SetProjectDTO objSetProjectDTO)
         {
-            DataTable dtReturn = new DataTable();
-            dtReturn = objPmsGeneralRepo.Insert_SetProjectMst(objSetProjectDTO);
+            DataTable dtReturn = objPmsGeneralRepo.Insert_SetProjectMst(objSetProjectDTO);
             if (dtReturn == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -311,8 +309,7 @@ namespace Services_ELROLIA.Controllers
         {
             if (!PmsGeneralRepo.Readable(objExecuteDataTable.Table_Name_1))
                 throw new HttpResponseException(HttpStatusCode.Forbidden);
-            DataSet dtReturn = new DataSet();
-            dtReturn = objPmsGeneralRepo.ExecuteDataSet(objExecuteDataTable);
+            DataSet dtReturn = objPmsGeneralRepo.ExecuteDataSet(objExecuteDataTable);
             return dtReturn;
 
         }
@@ -342,9 +339,8 @@ namespace Services_ELROLIA.Controllers
         public DataTable SendEmail(SendEmailDTO objSendEmailDTO)
         {
             String ErrMessage = String.Empty;
-            bool Status = false;
             DataTable dt = new DataTable();
-            Status = SendEmailForTranstrion(objSendEmailDTO.vWorkSpaceID, objSendEmailDTO.vOperation, objSendEmailDTO.nTransactionNo, objSendEmailDTO.vData, objSendEmailDTO.vProtocolNo, ref ErrMessage);
+            bool Status = SendEmailForTranstrion(objSendEmailDTO.vWorkSpaceID, objSendEmailDTO.vOperation, objSendEmailDTO.nTransactionNo, objSendEmailDTO.vData, objSendEmailDTO.vProtocolNo, ref ErrMessage);
             dt.Columns.Add("ReturnStatus");
             dt.Columns.Add("ReturnMessage");
             DataRow drow = dt.NewRow();
@@ -361,7 +357,6 @@ namespace Services_ELROLIA.Controllers
             try
             {
                 bool isAllBlind = true;
-                DataTable dt = new DataTable();
 
                 DataTable dtBlind = new DataTable();
                 DataTable dtUnblind = new DataTable();
@@ -369,7 +364,7 @@ namespace Services_ELROLIA.Controllers
                 #region Email Receipients from Pms_UserMst
 
                 string sOpName = vOperation.Split('#')[0] == "Patient Registration Update" ? "Patient Registration" : vOperation.Split('#')[0];
-                dt = objPmsGeneralRepo.GetEmailForTransaction(vWorkSpaceID, sOpName);
+                DataTable dt = objPmsGeneralRepo.GetEmailForTransaction(vWorkSpaceID, sOpName);
 
                 string sBlindEmail = string.Empty;
                 string sUnblindEmail = string.Empty;
@@ -406,7 +401,7 @@ namespace Services_ELROLIA.Controllers
                     sBlindSubject = "Automated IWRS message - Protocol No:" + vProtocolNo + " - Patient Screening Successful.";
                     if (sUnblindEmail != "")
                     {
-                        if (Convert.ToString(vOperation.Split('#')[1]) == "Y")
+                        if (vOperation.Split('#')[1] == "Y")
                             sUnblindSubject = "Automated IWRS message - Protocol No:" + vProtocolNo + " - Patient Rescreening Successful.";
                         else
                             sUnblindSubject = "Automated IWRS message - Protocol No:" + vProtocolNo + " - Patient Screening Successful.";
@@ -567,7 +562,6 @@ namespace Services_ELROLIA.Controllers
             sb.Append("</style>");            
             sb.Append("</head>");
             sb.Append("<body>");
-            sHeader = "";
             sHeader += "    <table align='left' cellspacing='2' border='0' width='100%' style='table-layout: fixed;'>";
             sHeader += "        <tr>";
             sHeader += "\t\t\t\t<td> Dear User,</td>";
@@ -585,13 +579,8 @@ namespace Services_ELROLIA.Controllers
                 sb.Append("<thead><tr>");
                 foreach (DataColumn column in targetTable.Columns)
                 {
-                    bool bColumn = false;
-
-                    if (!bColumn)
-                    {
-                        sb.Append("<th style='border='1'>" + WebUtility.HtmlEncode(column.ColumnName));
-                        sb.Append("</th>");
-                    }
+                    sb.Append("<th style='border='1'>" + WebUtility.HtmlEncode(column.ColumnName));
+                    sb.Append("</th>");
                 }
                 sb.Append("</tr></thead>");
             }
@@ -659,7 +648,6 @@ namespace Services_ELROLIA.Controllers
             }
             sb.Append("</tbody>");
             sb.Append("</table>");
-            sBody = string.Empty;
             sBody += "\t<br>";
             sBody += "\t<table align='left' cellspacing='2' border='0' width='100%' style='table-layout: fixed;'>";
             sBody += "\t\t<tr>";
@@ -679,8 +667,7 @@ namespace Services_ELROLIA.Controllers
             sb.Append("</body>");
             sb.Append("</html>");
 
-            sHeader = sb.ToString();
-            return sHeader;
+            return sb.ToString();
         }
         #endregion
 

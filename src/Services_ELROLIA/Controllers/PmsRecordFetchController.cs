@@ -407,8 +407,7 @@ namespace Services_ELROLIA.Controllers
         }
         public DataTable ScreeningAuditTrail([FromBody] AuditTrailScreeningDTO ObjAuditTrailDTO)
         {
-            DataTable ddt = new DataTable();
-            ddt = _PmsRecordFetch.GetScreeningAuditTrail(ObjAuditTrailDTO);
+            DataTable ddt = _PmsRecordFetch.GetScreeningAuditTrail(ObjAuditTrailDTO);
             if (ddt == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);
@@ -434,8 +433,7 @@ namespace Services_ELROLIA.Controllers
 
         public DataTable Proc_AuditTrailOfSubject([FromBody] PMSRandomizationDTO ObjAuditTrailDTO)
         {
-            DataTable ddt = new DataTable();
-            ddt = _PmsRecordFetch.Proc_AuditTrailOfSubject(ObjAuditTrailDTO);
+            DataTable ddt = _PmsRecordFetch.Proc_AuditTrailOfSubject(ObjAuditTrailDTO);
             if (ddt == null)
             {
                 throw new HttpResponseException(HttpStatusCode.NotFound);

@@ -37,7 +37,7 @@ namespace Services_LCS.Controllers
             string sessionpass = new PmsLoginMstRepo().GetLoginPass(objpms.iModifyBy);
             string encrypt_string = Utilities.EncryptPassword(objpms.Password);
 
-            if (sessionpass.ToString() == encrypt_string.ToString())
+            if (sessionpass == encrypt_string)
             {
                 objpms.Table = Utilities.ConvertDataTable<TableTypeLineClearance>(JsonConvert.DeserializeObject<System.Data.DataTable>(objpms.vData), "");
 

@@ -42,9 +42,6 @@ namespace Services_LCS.Controllers
 
         public HttpResponseMessage GetOTP(string usernameotp, string usertypecode)
         {
-            DataSet ls_otpmail = new DataSet();
-            DataSet tam=new DataSet();
-            DataSet lds_otp = new DataSet();
             string as_EmailID = String.Empty;
             string as_Mobile = String.Empty;
             string as_SMSURL = String.Empty;
@@ -81,7 +78,7 @@ namespace Services_LCS.Controllers
                     byte[] randomBytes = new byte[4];
                     rnd.GetBytes(randomBytes);
                     int index = (int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)chars.Length);
-                    next = chars.ToCharArray()[index].ToString();
+                    next = chars[index].ToString();
                 }
 
                 forReturn += next;
@@ -92,13 +89,11 @@ namespace Services_LCS.Controllers
             string as_UserId = Convert.ToString(dt_userinfo.Rows[0]["iuserId"]);
             as_Mobile = Convert.ToString(dt_userinfo.Rows[0]["vPhoneNo"]);
             as_EmailID = Convert.ToString(dt_userinfo.Rows[0]["vEmailId"]);
-            string as_DeptName = Convert.ToString(dt_userinfo.Rows[0]["vDeptName"]);
             as_WebUrl = "https://www.vendor.example";
           
             //sms
 
-            DataTable smsdetail = new DataTable();
-             smsdetail = _PmsLoginMstRepo.GetSmsDetails(usernameotp,usertypecode);
+            DataTable smsdetail = _PmsLoginMstRepo.GetSmsDetails(usernameotp,usertypecode);
 
              if (dt_userinfo.Rows[0]["isMFASms"].ToString() == "Y")
              {
@@ -121,16 +116,14 @@ namespace Services_LCS.Controllers
 
                      }
 
-                     string mactualMobileNo = as_Mobile;
-                     string mdelivermsg = TelemarktingSMS;
-                     string apicmd = as_SMSURL + "username=" + as_SMSUser + "&pass=" + as_SMSPwd + "&senderid=" + as_SMSSender + "&dest_mobileno=" + mactualMobileNo + "&message=" + TelemarktingSMS + "&response=Y";
+                     string apicmd = as_SMSURL + "username=" + as_SMSUser + "&pass=" + as_SMSPwd + "&senderid=" + as_SMSSender + "&dest_mobileno=" + as_Mobile + "&message=" + TelemarktingSMS + "&response=Y";
                      try
                      {
                          HttpWebRequest httpreq = (HttpWebRequest)WebRequest.Create(apicmd);
                          using (HttpWebResponse httpresp = (HttpWebResponse)httpreq.GetResponse())
                          using (StreamReader sr = new StreamReader(httpresp.GetResponseStream()))
                          {
-                             String results = sr.ReadToEnd();
+                             sr.ReadToEnd();
                          }
                      }
                      catch
@@ -147,7 +140,6 @@ namespace Services_LCS.Controllers
              {
                  if (as_EmailID != "")
                  {
-                     string EMAILSTR = string.Empty;
                      try
                      {
                             string SMTPMAILFROM = ConfigurationManager.AppSettings["SMTPMailfrom"];
@@ -159,7 +151,6 @@ namespace Services_LCS.Controllers
 
                          SmtpClient smtp = new SmtpClient();
                          MailMessage message = new MailMessage();
-                         string email = string.Empty;
 
                          smtp.UseDefaultCredentials = false;
 
@@ -170,13 +161,12 @@ namespace Services_LCS.Controllers
 
                         smtp.Host = smtpHost;
 
-                         message = new MailMessage();
                          message.From = new MailAddress(SMTPMAILFROM);
                          message.To.Add(as_EmailID);
                          message.Subject = "one time access For Login";
                          message.IsBodyHtml = true;
 
-                         string EMAILSTR1 = "Dear User<br><br>" +
+                         string EMAILSTR = "Dear User<br><br>" +
                              "We have sent you this email in response to reset your SmartR application password as per below details.<br><br>" +
                              "<span style=\"width:100%; text-align:center; font-family:Verdana; font-size:12px;margin-left: 270px\">one time access Details</span><br>" +
                         "--------------------------------------------------------------------------------------------<br>" +
@@ -190,7 +180,7 @@ namespace Services_LCS.Controllers
                         "<b>This is an auto generated mail, please do not reply on this email id.<b><br>";
 
 
-                         message.Body = EMAILSTR1;
+                         message.Body = EMAILSTR;
 
                          int retryCount = 0;
                          using (smtp)
@@ -227,9 +217,7 @@ namespace Services_LCS.Controllers
              {
              }
 
-             dt_userinfo = new DataTable();
-
-             lds_otp = _PmsLoginMstRepo.Insert_Otp(as_UserId, otp);
+             _PmsLoginMstRepo.Insert_Otp(as_UserId, otp);
 
              return Request.CreateResponse(HttpStatusCode.OK, string.Empty); 
         
@@ -281,9 +269,7 @@ namespace Services_LCS.Controllers
         }
         public HttpResponseMessage GetADStatus(string vUserName, string vLoginPass)
         {
-            string retstr;
-
-            retstr = _PmsLoginMstRepo.GetADStatus(vUserName, vLoginPass);
+            string retstr = _PmsLoginMstRepo.GetADStatus(vUserName, vLoginPass);
             return Request.CreateResponse(HttpStatusCode.OK, retstr);
 
         }

@@ -66,7 +66,7 @@ namespace Services_LCS.Controllers
             string sessionpass = new PmsLoginMstRepo().GetLoginPass(ProductReceiptSelectioNData.iModifyBy);
             string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
             ProductReceiptSelectioNData.DataopMode =Convert.ToInt32(Utilities.DataObjOpenSaveModeEnum.Add);
-            if (sessionpass.ToString() == encrypt_string.ToString())
+            if (sessionpass == encrypt_string)
             {
                 string resultProductReceipt = _ObjPmsDispense.Insert_ProductDispenseQAApprove(ProductReceiptSelectioNData);
 

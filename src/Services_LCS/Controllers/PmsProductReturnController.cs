@@ -23,7 +23,7 @@ namespace Services_LCS.Controllers
             ProductReceiptSelectioNData.cIsQAReview = "Y";
 
             ProductReceiptSelectioNData.DataopMode = System.Convert.ToInt32(Utilities.DataObjOpenSaveModeEnum.Add);
-            if (sessionpass.ToString() == encrypt_string.ToString())
+            if (sessionpass == encrypt_string)
             {
                 string resultProductReceipt = _PmsProductReturnMasterRepo.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
 
@@ -42,7 +42,7 @@ namespace Services_LCS.Controllers
 
             string sessionpass = new PmsLoginMstRepo().GetLoginPass(ProductReceiptSelectioNData.iModifyBy);
             string encrypt_string = Utilities.EncryptPassword(ProductReceiptSelectioNData.Password);
-            if (sessionpass.ToString() == encrypt_string.ToString())
+            if (sessionpass == encrypt_string)
             {
                 string resultProductReceipt = _PmsProductReturnMasterRepo.InsertPmsProductReturnDtlQA(ProductReceiptSelectioNData);
 

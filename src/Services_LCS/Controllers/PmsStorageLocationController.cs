@@ -84,8 +84,7 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetUserRightsForLctnData(string id, int iUserNo)
         {
-            string location = Convert.ToString(id);
-            DataTable dtUserRights = _PmsStorageLOCMasterRepo.GetUserRightsForLocation(location, iUserNo);
+            DataTable dtUserRights = _PmsStorageLOCMasterRepo.GetUserRightsForLocation(id, iUserNo);
             return Request.CreateResponse(HttpStatusCode.OK, dtUserRights);
         }
 

@@ -21,14 +21,14 @@ namespace Services_LCS.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllStudyProductData(string id)
         {
-            DataTable dtblStudyProduct = _objprdctRepo.GetAllStudyProductData(Convert.ToString(id));
+            DataTable dtblStudyProduct = _objprdctRepo.GetAllStudyProductData(id);
             return Request.CreateResponse(HttpStatusCode.OK, dtblStudyProduct);
         }
 
         [HttpGet]
         public DataTable GetAllStudyProductDataTable(string id)
         {
-            DataTable dtblStudyProduct = _objprdctRepo.GetAllStudyProductData(Convert.ToString(id));
+            DataTable dtblStudyProduct = _objprdctRepo.GetAllStudyProductData(id);
             return dtblStudyProduct;
         }
 
