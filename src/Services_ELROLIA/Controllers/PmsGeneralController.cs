@@ -447,7 +447,6 @@ namespace Services_ELROLIA.Controllers
 
                 #endregion End Email Receipients from Pms_UserMst
 
-                #region "New Code"
                 var SMTPMailfrom = ConfigurationManager.AppSettings["SMTPMailfrom"];
                 if (SMTPMailfrom == null || SMTPMailfrom == "")
                 {
@@ -530,8 +529,6 @@ namespace Services_ELROLIA.Controllers
                     mail.Dispose();
                     client.Dispose();
                 }
-
-                #endregion
             }
             catch (Exception ex)
             {
