@@ -50,7 +50,6 @@ namespace Services_LCS.Controllers
             string as_SMSPwd = String.Empty;
             string as_SMSSender = String.Empty;
             string as_WebUrl = String.Empty;
-            string as_UserName = usernameotp;
 
             DataTable dt_userinfo = _PmsLoginMstRepo.GetUser(usernameotp, usertypecode);
             if (dt_userinfo.Rows.Count == 0)
@@ -171,7 +170,7 @@ namespace Services_LCS.Controllers
                              "<span style=\"width:100%; text-align:center; font-family:Verdana; font-size:12px;margin-left: 270px\">one time access Details</span><br>" +
                         "--------------------------------------------------------------------------------------------<br>" +
 
-                        "Requested By&ensp;&ensp;&ensp; : " + as_UserName + "<br>" +
+                        "Requested By&ensp;&ensp;&ensp; : " + usernameotp + "<br>" +
                         "Requested Date &ensp;: " + DateTime.Now + "<br>" +
                         "OTP &ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp;&ensp; : <b>" + otp + "</b><br><br>" +
 
